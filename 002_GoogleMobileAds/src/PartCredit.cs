@@ -1,5 +1,4 @@
 using UnityEngine;
-using ThreadTask;
 
 /// <summary>
 /// Credits roll that returns to the title on Escape, on the back button, or when the credit

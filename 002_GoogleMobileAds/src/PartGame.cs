@@ -342,7 +342,7 @@ public class PartGame : MonoBehaviour
 		}
 		
 		//ステージ1 標準タンク
-		if (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.STANDARD_TANK) {
+		if (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.POWER_TANK) {
 			Method.ClassMethod.MeshCopy (GameObject.Find("ST1_UI_Cursor_A_1"), "ST1_UI_Cursor_B_1");
 		}
 		
@@ -461,13 +461,13 @@ public class PartGame : MonoBehaviour
 
 					switch (GDATA.g_Data.m_MissionNum) {
 					case 1:
-						MANAGE_SOUND.MgrSound.PlayBgm ("Stage_A", 118768);
+						MANAGE_SOUND.MgrSound.PlayBgm ("Stage_A", 118768, 0);
 						break;
 					case 2:
-						MANAGE_SOUND.MgrSound.PlayBgm ("Stage_B", 37825);
+						MANAGE_SOUND.MgrSound.PlayBgm ("Stage_B", 37825, 0);
 						break;
 					default:
-						MANAGE_SOUND.MgrSound.PlayBgm ("Stage_A", 118768);
+						MANAGE_SOUND.MgrSound.PlayBgm ("Stage_A", 118768, 0);
 						break;
 					}
 				}
@@ -794,7 +794,7 @@ public class PartGame : MonoBehaviour
 				// The clear data keeps one digit per tank type: standard adds 10 and jump adds 1,
 				// so 11 means cleared with both. This check is made before the save below, so it
 				// finds the case where this clear completes both on this stage.
-				if( (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.STANDARD_TANK && GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage] == 1) ||
+				if( (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.POWER_TANK && GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage] == 1) ||
 					(GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.JUMP_TANK && GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage] == 10) ) {
 					//完全クリアかどうかチェック
 					bool flg2 = true;
@@ -818,7 +818,7 @@ public class PartGame : MonoBehaviour
 				g_State = State.ST_CLEAR2;
 				
 				//クリアフラグをセーブ
-				if (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.STANDARD_TANK) {
+				if (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.POWER_TANK) {
 					// The OR is on the plain integer 10, not a separate bit, so the digits only
 					// stay true while the stored values are 0, 1, 10 or 11.
 					GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage] = GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage]|10;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ThreadTask;
 
 /// <summary>
 /// Options screen that toggles the language between Japanese and English and saves the choice when

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ThreadTask;
 
 /// <summary>
 /// Four-page tutorial viewer that fades in, lets the player step pages with two buttons, and fades

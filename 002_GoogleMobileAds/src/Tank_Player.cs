@@ -5,7 +5,7 @@ using MANAGE_SOUND;
 /// <summary>
 /// This is the player tank. Init builds one of two model variants from GDATA's tank type, and Exec
 /// runs once per frame to handle blinking, aiming, charging, jumping, collision-aware movement, the
-/// shadow and the marker. The charge path exists only for CHARGE_TANK and the jump path only for
+/// shadow and the marker. The charge path exists only for POWER_TANK and the jump path only for
 /// JUMP_TANK.
 /// </summary>
 public class Tank_Player : Obj_Base {
@@ -215,7 +215,7 @@ public class Tank_Player : Obj_Base {
 
                 //チャージショットの時
                 //ビームの状態に応じて、エフェクトと照明が光ったり消えたりする
-                if (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.CHARGE_TANK) {
+                if (GDATA.g_Data.m_TankType == GDATA.g_Data.TankType.POWER_TANK) {
                     //チャージが10になった時（発射ボタンが押された時）にチャージをスタート
                     if (GDATA.g_Data.m_Charge == 10) {
                         //チャージ音(１段階目と最大段階(２段階目)要素が同居しているのが気持ち悪かったので分離させました)
