@@ -19,6 +19,6 @@ class Program
         while (asked == null && frames < 600) { Host.Frame(); frames++; }
 
         Console.WriteLine("Scene asked for after " + frames + " frames: " + (asked ?? "none"));
-        Console.WriteLine("Objects alive: " + string.Join(", ", Host.Objects.Select(g => g.name)));
+        Console.WriteLine("Objects alive: " + string.Join(", ", Host.Objects.Where(g => g.transform.parent == null).Select(g => g.name)));
     }
 }

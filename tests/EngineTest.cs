@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -13,8 +16,23 @@ public abstract class EngineTest : IDisposable
     protected readonly List<string> Log = new List<string>();
     readonly string m_Prefs = Path.Combine(Path.GetTempPath(), "tankgame-test-" + Guid.NewGuid() + ".prefs");
 
+    static readonly MethodInfo s_Clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+    static readonly Dictionary<FieldInfo, object> s_Initial = typeof(PartLogo).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t => { RuntimeHelpers.RunClassConstructor(t.TypeHandle); return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic); })
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .ToDictionary(f => f, f => Copy(f.GetValue(null)));
+
+    static object Copy(object value)
+    {
+        if (value is Array a) return a.Clone();
+        return value == null || value is string || value is Delegate || value.GetType().IsValueType ? value : s_Clone.Invoke(value, null);
+    }
+
     protected EngineTest()
     {
+        // The game keeps its state in statics: their first values come back, as at a new start.
+        foreach (var initial in s_Initial) initial.Key.SetValue(null, Copy(initial.Value));
         Host.Reset("test");
         Host.SceneBuilder = null;
         PlayerPrefs.FilePath = m_Prefs;

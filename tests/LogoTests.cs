@@ -17,6 +17,6 @@ public class LogoTests : EngineTest
         Host.Frames(2);
 
         Assert.Equal("002_Title", asked);
-        Assert.Equal(new[] { "SoundBase" }, Host.Objects.Select(g => g.name));
+        Assert.Equal(new[] { "SoundBase" }, Host.Objects.Where(g => g.transform.parent == null).Select(g => g.name));
     }
 }

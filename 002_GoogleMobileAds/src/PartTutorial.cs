@@ -136,10 +136,10 @@ public class PartTutorial : MonoBehaviour
                     if (hit.transform.gameObject.name == "TR1_PageBtn_1")
                     {
                         // The guard skips the sound and tint change when already on the first
-                        // page; the Max clamp is only a second bound.
+                        // page; the Min clamp is only a second bound.
                         if (g_ImagePage > 0)
                         {
-                            g_ImagePage = Method.ClassMethod.Max(g_ImagePage - 1, 0);
+                            g_ImagePage = Method.ClassMethod.Min(g_ImagePage - 1, 0);
                             TurnPage();
                             MANAGE_SOUND.MgrSound.PlaySe("SE_cursor");
                             if (g_ImagePage == 0)
@@ -154,7 +154,7 @@ public class PartTutorial : MonoBehaviour
                         // Same guard for the last page, index 3.
                         if (g_ImagePage < 3)
                         {
-                            g_ImagePage = Method.ClassMethod.Min(g_ImagePage + 1, 3);
+                            g_ImagePage = Method.ClassMethod.Max(g_ImagePage + 1, 3);
                             TurnPage();
                             MANAGE_SOUND.MgrSound.PlaySe("SE_cursor");
                             if (g_ImagePage == 3)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: reads a blank placeholder prefab from the Resources folder. Each
 // line names an object of the prefab by its path below the root ("." for the root itself), then,
-// after a colon, the components it carries: "ST1_tankP_Z_2: MeshRenderer, BoxCollider".
+// after a colon, the components it carries: "ST1_tankP_Z_2: MeshRenderer, BoxCollider". An
+// AudioSource gets a blank clip named after its object.
 using System;
 using System.IO;
 using System.Linq;
@@ -32,7 +33,10 @@ namespace UnityEngine
                     }
                 if (parts.Length > 1)
                     foreach (string type in parts[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
-                        t.gameObject.AddComponent(TypeNamed(type));
+                    {
+                        Component c = t.gameObject.AddComponent(TypeNamed(type));
+                        if (c is AudioSource audio) audio.clip = new AudioClip { name = t.name };
+                    }
             }
             return root;
         }
