@@ -32,7 +32,11 @@ namespace UnityEngine
                     }
                 if (parts.Length > 1)
                     foreach (string type in parts[1].Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
-                        t.gameObject.AddComponent(TypeNamed(type));
+                    {
+                        Component c = t.gameObject.AddComponent(TypeNamed(type));
+                        // A placeholder model's MeshFilter holds a blank mesh named after its object.
+                        if (c is MeshFilter mf) mf.sharedMesh = new Mesh { name = t.gameObject.name };
+                    }
             }
             return root;
         }
