@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: reads a blank placeholder prefab from the Resources folder. Each
 // line names an object of the prefab by its path below the root ("." for the root itself), then,
 // after a colon, the components it carries: "ST1_tankP_Z_2: MeshRenderer, BoxCollider". An
-// AudioSource gets a blank clip named after its object.
+// AudioSource gets a blank clip and a MeshFilter a blank mesh, named after their object.
 using System;
 using System.IO;
 using System.Linq;
@@ -36,6 +36,7 @@ namespace UnityEngine
                     {
                         Component c = t.gameObject.AddComponent(TypeNamed(type));
                         if (c is AudioSource audio) audio.clip = new AudioClip { name = t.name };
+                        if (c is MeshFilter mf) mf.sharedMesh = new Mesh { name = t.name };
                     }
             }
             return root;
