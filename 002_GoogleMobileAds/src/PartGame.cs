@@ -133,6 +133,7 @@ public class PartGame : MonoBehaviour
 	//IFの左右で カメラ位置を変更する
 	/*-------------------------------------------------------------------*/
 	private void IF_Change(char position){
+		GameObject.Find ("LaderCamera").GetComponent<LaderCamera> ().Init ();	// fits the radar camera to the map size and the pad side
 		// The interface must be set first, because it sets m_MainCamera_X, which SetGameCamera
 		// uses.
 		InitInterface ();

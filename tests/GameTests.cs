@@ -1,0 +1,200 @@
+using System;
+using System.Linq;
+using GDATA;
+using UnityEngine;
+using Xunit;
+
+// The game scene (005_Game): PartGame builds the stage from its map, then the player's tank, the
+// enemies and the shells play through the game's own classes.
+public class GameTests : EngineTest
+{
+    Camera m_Main;
+    string m_Asked;
+
+    // Puts the shared game state where a fresh start of the game scene finds it.
+    static void ResetGame(int mission, int stage)
+    {
+        g_Data.InitGroubalData();
+        g_Data.m_MissionNum = mission;
+        g_Data.m_Stage = stage;
+        g_Data.m_TankType = g_Data.TankType.POWER_TANK;
+        g_Data.m_IF_Flg = 'l';
+        g_Data.m_MutekiMode = false;
+        Array.Clear(g_Data.Field, 0, g_Data.Field.Length);
+        MANAGE_SOUND.MgrSound.StopBgm(0);
+        UnityEngine.Random.seed = 1;
+    }
+
+    static GameObject Make(string name, Transform parent = null, params Type[] components)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent;
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+
+    static GameObject Box(string name, Transform parent, Vector3 localPos, Vector3 size)
+    {
+        GameObject go = Make(name, parent, typeof(MeshRenderer), typeof(MeshFilter), typeof(BoxCollider));
+        go.transform.localPosition = localPos;
+        go.GetComponent<BoxCollider>().size = size;
+        return go;
+    }
+
+    // The objects that PartGame and its helpers look up. The GUI camera is orthographic, one unit a
+    // pixel, so a screen point (x, y) hits world (x - 480, y - 270).
+    void BuildGameScene()
+    {
+        Make("COMN_FadeBg_1", null, typeof(MeshRenderer));
+        GameObject cam = Make("Camera", null, typeof(Camera));
+        m_Main = cam.GetComponent<Camera>();
+        cam.transform.rotation = Quaternion.Euler(65, 0, 0);
+        GameObject gui = Make("GuiCamera", null, typeof(Camera));
+        gui.GetComponent<Camera>().orthographic = true;
+        gui.GetComponent<Camera>().orthographicSize = 270;
+        gui.transform.position = new Vector3(0, 0, -100);
+        Make("GuiCamera_2", null, typeof(Camera));
+        GameObject lader = Make("LaderCamera", null, typeof(Camera), typeof(LaderCamera));
+        lader.GetComponent<Camera>().orthographic = true;
+
+        GameObject gui1 = Make("GUI_1");
+        GameObject gui2 = Make("GUI_2");
+        Make("CursorOrigin_1");
+        foreach (string n in new[] { "ST1_UI_Cursor_A_1", "ST1_UI_Cursor_A_X", "ST1_UI_Cursor_A_Y", "ST1_UI_Cursor_B_Max_1",
+                                     "ST1_UI_CtlPad_3", "ST1_UI_ChargeGauge_Max_1", "ST1_UI_UITransChange_1", "ST1_UI_UITransChange_2" })
+            Make(n, gui1.transform, typeof(MeshRenderer), typeof(MeshFilter));
+        // The pad sits where ManageInput puts its centre: half the pad width in and 105 pixels up.
+        Box("ST1_UI_CtlPad_1", null, new Vector3(-380, -165, 0), new Vector3(200, 200, 1));
+        Make("ST1_UI_CtlPad_2", gui1.transform);
+        Box("ST1_UI_Pause_1", null, new Vector3(-360, 210, 0), new Vector3(100, 60, 1));
+        // GUI_2 is placed at x -120, so the menu buttons land at the screen's middle column.
+        for (int i = 1; i <= 3; i++)
+        {
+            Box("ST1_UI_MenuBtnBg_" + i, gui2.transform, new Vector3(120, 100 - 100 * i, 0), new Vector3(200, 80, 1));
+            Make("ST1_UI_MenuBtnText_" + i, gui2.transform, typeof(MeshRenderer), typeof(MeshFilter));
+        }
+        string[] mes = { "STAGE_1", "Num_0_1", "Num_0_2", "Line_1", "Clear_1" };
+        mes = mes.Concat("STAGECLEAR_S_1 STAGECLEAR_T_1 STAGECLEAR_A_1 STAGECLEAR_G_1 STAGECLEAR_E_1 STAGECLEAR_C_1 STAGECLEAR_L_1 STAGECLEAR_E_2 STAGECLEAR_A_2 STAGECLEAR_R_1".Split(' '))
+                 .Concat("READY_R_1 READY_E_1 READY_A_1 READY_D_1 READY_Y_1 PAUSE_P_1 PAUSE_A_1 PAUSE_U_1 PAUSE_S_1 PAUSE_E_1".Split(' '))
+                 .Concat("GAMEOVER_G_1 GAMEOVER_A_1 GAMEOVER_M_1 GAMEOVER_E_1 GAMEOVER_O_1 GAMEOVER_V_1 GAMEOVER_E_2 GAMEOVER_R_1".Split(' ')).ToArray();
+        foreach (string n in mes)
+        {
+            GameObject go = Make("ST1_UI_GameMes_" + n, gui2.transform, typeof(MeshRenderer), typeof(MeshFilter), typeof(Animation));
+            // READY shows for a second before play starts.
+            if (n.StartsWith("READY")) go.GetComponent<Animation>().AddClip(new AnimationClip { name = "Start", length = 1 }, "Start");
+        }
+        for (int i = 1; i <= 5; i++) Make("ST1_UI_LifeGauge_1_" + i, gui1.transform, typeof(MeshRenderer));
+        for (int i = 0; i < 3; i++) Make("ST1_UI_LadarNum_" + i, gui1.transform, typeof(MeshRenderer), typeof(MeshFilter));
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject digit = Make("LadarNum_" + i, gui1.transform, typeof(MeshRenderer), typeof(MeshFilter));
+            digit.GetComponent<MeshFilter>().sharedMesh = new Mesh { name = "digit " + i };
+        }
+        Make("ST1_UI_LadarBg_1", gui1.transform);
+        Make("BaseMaker", gui1.transform);
+        Make("Jingle", null, typeof(AudioSource));
+        foreach (string n in new[] { "Stage_A_0", "Stage_A_1" })
+            Make(n, null, typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
+
+        // The map maker's pieces: each a mesh that the map merges into "Map".
+        Make("Map", null, typeof(MeshFilter));
+        var maker = Make("MapMaker", null, typeof(MakeMap_Tank_4Text)).GetComponent<MakeMap_Tank_4Text>();
+        GameObject Piece(string n)
+        {
+            GameObject p = Make(n, null, typeof(MeshFilter));
+            p.GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(50, 0, 0), new Vector3(0, 0, 50) }, triangles = new[] { 0, 1, 2 } };
+            return p;
+        }
+        maker.Block_A_1 = Piece("Block_A_1"); maker.Block_A_2 = Piece("Block_A_2");
+        maker.Floar_A_1 = Piece("Floar_A_1"); maker.Floar_B_1 = Piece("Floar_B_1"); maker.Floar_C_1 = Piece("Floar_C_1");
+        maker.Hole_A_1 = Piece("Hole_A_1"); maker.Hole_A_2 = Piece("Hole_A_2");
+        maker.Wall_A_1 = Piece("Wall_A_1"); maker.Wall_A_2 = Piece("Wall_A_2");
+        maker.BG_1 = Make("BG_1");
+
+        Make("Game", null, typeof(PartGame));
+        Host.SceneBuilder = name => m_Asked = name;
+    }
+
+    // The screen point that the main camera shows a ground point at (perspective, full rect).
+    Vector2 ToScreen(Vector3 world)
+    {
+        Transform t = m_Main.transform;
+        Vector3 d = world - t.position;
+        float z = Vector3.Dot(d, t.forward), h = Mathf.Tan(m_Main.fieldOfView * Mathf.Deg2Rad / 2);
+        float aspect = (float)Screen.width / Screen.height;
+        float nx = Vector3.Dot(d, t.right) / (z * h * aspect), ny = Vector3.Dot(d, t.up) / (z * h);
+        return new Vector2((nx + 1) / 2 * Screen.width, (ny + 1) / 2 * Screen.height);
+    }
+
+    static void Touch(int finger, Vector2 pos, TouchPhase phase)
+    {
+        Input.touches = Input.touches.Concat(new[] { new Touch { fingerId = finger, position = pos, phase = phase } }).ToArray();
+    }
+
+    static bool Visible(string path) { return GameObject.Find(path).GetComponent<Renderer>().enabled; }
+
+    // Runs frames until play starts (the aiming is switched on), through the fade and READY.
+    static int PlayStarts()
+    {
+        int frames = 0;
+        while (!g_Data.m_AimingFlg && frames < 200) { Host.Frame(); frames++; }
+        return frames;
+    }
+
+    int Enemies() { return g_Data.m_Enemys.Count(e => e.m_Flg); }
+
+    [Fact]
+    public void Stage0101PlayerDrivesToTheWallShootsTheEnemyAndTheClearIsSaved()
+    {
+        ResetGame(1, 1);
+        BuildGameScene();
+
+        int frames = PlayStarts();
+        Assert.InRange(frames, 100, 120);   // 40 frames of fade, then READY for a second
+        // 01_01: walls round rows 0..9 and columns 0..13, the player at row 4 column 3, one enemy at
+        // row 4 column 10.
+        Assert.Equal(13, g_Data.m_MapX);
+        Assert.Equal(9, g_Data.m_MapZ);
+        Assert.Equal('1', g_Data.Field[0, 5]);
+        Assert.Equal('0', g_Data.Field[4, 3]);
+        Assert.Equal(new Vector3(300, 0, -400), g_Data.m_Player.m_Pos);
+        Assert.Equal(1, Enemies());
+        Assert.NotEmpty(GameObject.Find("Map").GetComponent<MeshFilter>().mesh.vertices);
+        // The radar camera looks at the middle of the map.
+        Assert.Equal(new Vector3(650, -5000, -450), GameObject.Find("LaderCamera").transform.localPosition);
+        Assert.Equal(5, g_Data.m_Player.m_Life);
+        Assert.True(Visible("ST1_UI_LifeGauge_1_5"));
+
+        // Pad pushed up (toward row 0): the tank drives until the wall row stops it.
+        var up = new Vector2(g_Data.m_IF_Width / 2, 165);
+        for (int i = 0; i < 80; i++) { Touch(0, up, i == 0 ? TouchPhase.Began : TouchPhase.Moved); Host.Frame(); }
+        Touch(0, up, TouchPhase.Ended); Host.Frame();
+        Assert.Equal(0f, g_Data.m_Player.m_Rot);
+        Assert.InRange(g_Data.m_Player.m_Pos.z, -100f, -90f);
+        Assert.Equal(300f, g_Data.m_Player.m_Pos.x);
+
+        // Aim at the enemy with a finger on the field, let go to fire; again until it is gone.
+        int shots = 0;
+        for (; shots < 20 && Enemies() > 0; shots++)
+        {
+            Vector2 aim = ToScreen(g_Data.m_Enemys.First(e => e.m_Flg).m_Pos);
+            Touch(1, aim, TouchPhase.Began); Host.Frame();
+            Touch(1, aim, TouchPhase.Ended); Host.Frame();
+            for (int i = 0; i < 120 && Enemies() > 0 && g_Data.m_Bullets.Any(b => b.m_Flg); i++) Host.Frame();
+        }
+        Assert.Equal(0, Enemies());
+        Assert.True(g_Data.m_Player.m_Life > 0);
+
+        Host.Frames(55);
+        Assert.Equal(10, PlayerPrefs.GetInt("01_01"));
+        Assert.Equal(10, g_Data.ClearData[1, 1]);
+        Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_1"));   // to stage select
+        Assert.False(Visible("GUI_2/ST1_UI_MenuBtnBg_2"));
+        Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_3"));   // next stage
+
+        Input.Tap(480, 70);
+        Host.Frames(45);
+        Assert.Equal("005_Game", m_Asked);
+        Assert.Equal(2, g_Data.m_Stage);
+    }
+}
