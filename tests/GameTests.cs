@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using GDATA;
+using TANK_ENEMY;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +21,7 @@ public class GameTests : EngineTest
         g_Data.m_TankType = g_Data.TankType.POWER_TANK;
         g_Data.m_IF_Flg = 'l';
         g_Data.m_MutekiMode = false;
+        g_Data.m_AimingFlg = false;
         Array.Clear(g_Data.Field, 0, g_Data.Field.Length);
         MANAGE_SOUND.MgrSound.StopBgm(0);
         UnityEngine.Random.seed = 1;
@@ -196,5 +198,51 @@ public class GameTests : EngineTest
         Host.Frames(45);
         Assert.Equal("005_Game", m_Asked);
         Assert.Equal(2, g_Data.m_Stage);
+    }
+
+    [Fact]
+    public void PauseFreezesPlayAndResumesThenEnemyShellsEndTheGame()
+    {
+        ResetGame(1, 1);
+        BuildGameScene();
+        PlayStarts();
+        AudioSource music = GameObject.Find("Stage_A_0").GetComponent<AudioSource>(), music2 = GameObject.Find("Stage_A_1").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
+
+        // The pause button is on the pad side; the menu offers select, retry and resume.
+        Touch(0, new Vector2(120, 480), TouchPhase.Began);
+        Host.Frame();
+        Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_1") && Visible("GUI_2/ST1_UI_MenuBtnBg_2") && Visible("GUI_2/ST1_UI_MenuBtnBg_3"));
+        Assert.False(music.isPlaying);
+        Tank_Enemy enemy = g_Data.m_Enemys.First(e => e.m_Flg);
+        Vector3 at = enemy.m_Pos;
+        int timer = enemy.m_AttackTimer;
+        Host.Frames(60);
+        Assert.Equal(at, enemy.m_Pos);
+        Assert.Equal(timer, enemy.m_AttackTimer);
+
+        Input.Tap(480, 70);
+        Host.Frame();
+        Assert.False(Visible("GUI_2/ST1_UI_MenuBtnBg_3"));
+        Assert.True(music.isPlaying || music2.isPlaying);
+        Assert.True(g_Data.m_AimingFlg);
+
+        // The player stands still; the enemy's shells take its life.
+        int frames = 0;
+        for (; frames < 5000 && g_Data.m_Player.m_Life > 0; frames++) Host.Frame();
+        Assert.Equal(0, g_Data.m_Player.m_Life);
+        Assert.False(Visible("ST1_UI_LifeGauge_1_1"));
+        Host.Frame();
+        Assert.False(g_Data.m_Player.m_Model.activeSelf);
+        Assert.Equal(1, Enemies());
+
+        Host.Frames(100);
+        Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_1"));   // to stage select
+        Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_3"));   // retry
+        Input.Tap(480, 70);
+        Host.Frames(45);
+        Assert.Equal("005_Game", m_Asked);
+        Assert.Equal(1, g_Data.m_Stage);
+        Assert.Equal(0, PlayerPrefs.GetInt("01_01"));
     }
 }
