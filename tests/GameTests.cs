@@ -90,7 +90,7 @@ public class GameTests : EngineTest
         for (int i = 0; i < 10; i++)
         {
             GameObject digit = Make("LadarNum_" + i, gui1.transform, typeof(MeshRenderer), typeof(MeshFilter));
-            digit.GetComponent<MeshFilter>().sharedMesh = new Mesh { name = "digit " + i };
+            digit.GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[i + 1] };   // told apart by size
         }
         Make("ST1_UI_LadarBg_1", gui1.transform);
         Make("BaseMaker", gui1.transform);
@@ -161,6 +161,7 @@ public class GameTests : EngineTest
         Assert.Equal('0', g_Data.Field[4, 3]);
         Assert.Equal(new Vector3(300, 0, -400), g_Data.m_Player.m_Pos);
         Assert.Equal(1, Enemies());
+        Assert.Equal(2, GameObject.Find("ST1_UI_LadarNum_0").GetComponent<MeshFilter>().sharedMesh.vertices.Length);   // "1"
         Assert.NotEmpty(GameObject.Find("Map").GetComponent<MeshFilter>().mesh.vertices);
         // The radar camera looks at the middle of the map.
         Assert.Equal(new Vector3(650, -5000, -450), GameObject.Find("LaderCamera").transform.localPosition);
@@ -185,6 +186,7 @@ public class GameTests : EngineTest
             for (int i = 0; i < 120 && Enemies() > 0 && g_Data.m_Bullets.Any(b => b.m_Flg); i++) Host.Frame();
         }
         Assert.Equal(0, Enemies());
+        Assert.Equal(1, GameObject.Find("ST1_UI_LadarNum_0").GetComponent<MeshFilter>().sharedMesh.vertices.Length);   // "0"
         Assert.True(g_Data.m_Player.m_Life > 0);
 
         Host.Frames(55);
@@ -244,5 +246,93 @@ public class GameTests : EngineTest
         Assert.Equal("005_Game", m_Asked);
         Assert.Equal(1, g_Data.m_Stage);
         Assert.Equal(0, PlayerPrefs.GetInt("01_01"));
+    }
+
+    // A walled 14 by 10 field with a hole across column 6, and the game's object pools as PartGame
+    // fills them; the player's tank stands at row 4, column 3.
+    static void Arena(g_Data.TankType tank)
+    {
+        ResetGame(1, 1);
+        g_Data.m_TankType = tank;
+        for (int r = 0; r < 10; r++)
+            for (int c = 0; c < 14; c++)
+                g_Data.Field[r, c] = r == 0 || r == 9 || c == 0 || c == 13 ? '1' : c == 6 ? '3' : '0';
+        g_Data.m_MapX = 13; g_Data.m_MapZ = 9;
+        for (int i = 0; i < g_Data.ENEMY_MAX; i++) g_Data.m_Enemys[i] = new Tank_Enemy();
+        for (int i = 0; i < g_Data.BULLET_MAX; i++) g_Data.m_Bullets[i] = new Bullet_A();
+        for (int i = 0; i < g_Data.BULLET_MAX2; i++) g_Data.m_Bullet2[i] = new Bullet_B();
+        for (int i = 0; i < g_Data.TAIL_MAX; i++) g_Data.m_Tail[i] = new Bullet_Tail();
+        for (int i = 0; i < 4; i++) g_Data.m_AimingObj[i] = Make("Aim" + i, null, typeof(MeshRenderer));
+        foreach (string n in new[] { "ST1_UI_ChargeGauge_Max_1", "ST1_UI_Cursor_B_Max_1" }) Make(n, null, typeof(MeshRenderer));
+        for (int i = 1; i <= 5; i++) Make("ST1_UI_LifeGauge_1_" + i, null, typeof(MeshRenderer));
+        Make("BaseMaker"); Make("ST1_UI_LadarBg_1");
+        g_Data.m_Player.Init(new Vector3(300, 0, -400));
+    }
+
+    static void Fly(Obj_Base shell)
+    {
+        for (int i = 0; i < 400 && shell.m_Flg; i++) shell.Exec();
+    }
+
+    [Fact]
+    public void AHoleStopsTheTankButNotItsShellsAndTheOuterWallEndsOrBouncesThem()
+    {
+        Arena(g_Data.TankType.POWER_TANK);
+        Tank_Player tank = g_Data.m_Player;
+        for (int i = 0; i < 100; i++) { g_Data.m_MoveRot = 90; tank.Exec(); }
+        Assert.InRange(tank.m_Pos.x, 504.5f, 510f);     // its front edge stays out of column 6
+
+        Bullet_A shell = g_Data.m_Bullets[0];
+        shell.Init(new Vector3(500, 39.5f, -400), 90, 8);
+        Fly(shell);
+        Assert.False(shell.m_Flg);                      // crossed the hole, ended at the wall
+        Assert.InRange(shell.m_Pos.x, 1220f, 1250f);
+
+        // The jump tank's shell bounces off the wall once and flies back over the hole.
+        g_Data.m_TankType = g_Data.TankType.JUMP_TANK;
+        shell.Init(new Vector3(500, 39.5f, -400), 90, 8);
+        for (int i = 0; i < 150; i++) shell.Exec();
+        Assert.True(shell.m_Flg);
+        Assert.Equal(270f, shell.m_Rot);
+        Assert.InRange(shell.m_Pos.x, 500f, 1100f);
+    }
+
+    [Fact]
+    public void EnemyShellsTakeLifeUnlessTheTankJumpsOrIsInvincibleAndTheGaugeShowsIt()
+    {
+        Arena(g_Data.TankType.POWER_TANK);
+        Tank_Player tank = g_Data.m_Player;
+        Bullet_B shell = g_Data.m_Bullet2[0];
+        Assert.Equal(5, tank.m_Life);
+
+        shell.Init(new Vector3(500, 39.5f, -400), 270, 5, g_Data.BULLET_TYPE.BT_NORMAL, false);
+        Fly(shell);
+        Assert.Equal(4, tank.m_Life);
+        Assert.Equal(g_Data.DAMAGE_COUNT, tank.m_DamageCount);
+        Assert.True(Visible("ST1_UI_LifeGauge_1_4"));
+        Assert.False(Visible("ST1_UI_LifeGauge_1_5"));
+
+        // A shell flies under a jumping tank.
+        tank.m_JumpFlg = true;
+        shell.Init(new Vector3(500, 39.5f, -400), 270, 5, g_Data.BULLET_TYPE.BT_NORMAL, false);
+        Fly(shell);
+        Assert.Equal(4, tank.m_Life);
+        tank.m_JumpFlg = false;
+
+        // Invincibility guards the player's tank only.
+        Tank_Enemy enemy = g_Data.m_Enemys[0];
+        enemy.Init(new Vector3(1000, 0, -400), EnemyType.ET_NORMAL, g_Data.BULLET_TYPE.BT_NORMAL, 1);
+        g_Data.m_MutekiMode = true;
+        tank.Damage(3);
+        enemy.Damage(2);
+        Assert.Equal(4, tank.m_Life);
+        Assert.Equal(0, enemy.m_Life);                  // never below 0
+
+        g_Data.m_MutekiMode = false;
+        shell.Init(new Vector3(500, 39.5f, -400), 270, 5, g_Data.BULLET_TYPE.BT_BOMB, false);
+        Fly(shell);
+        Assert.Equal(1, tank.m_Life);                   // a bomb takes 3
+        Assert.True(Visible("ST1_UI_LifeGauge_1_1"));
+        Assert.False(Visible("ST1_UI_LifeGauge_1_2"));
     }
 }
