@@ -186,7 +186,7 @@ public class GameTests : EngineTest
             for (int i = 0; i < 120 && Enemies() > 0 && g_Data.m_Bullets.Any(b => b.m_Flg); i++) Host.Frame();
         }
         Assert.Equal(0, Enemies());
-        Assert.Equal(1, GameObject.Find("ST1_UI_LadarNum_0").GetComponent<MeshFilter>().sharedMesh.vertices.Length);   // "0"
+        Assert.Single(GameObject.Find("ST1_UI_LadarNum_0").GetComponent<MeshFilter>().sharedMesh.vertices);   // "0"
         Assert.True(g_Data.m_Player.m_Life > 0);
 
         Host.Frames(55);
