@@ -63,7 +63,8 @@ public class GameTests : EngineTest
         GameObject gui2 = Make("GUI_2");
         Make("CursorOrigin_1");
         foreach (string n in new[] { "ST1_UI_Cursor_A_1", "ST1_UI_Cursor_A_X", "ST1_UI_Cursor_A_Y", "ST1_UI_Cursor_B_Max_1",
-                                     "ST1_UI_CtlPad_3", "ST1_UI_ChargeGauge_Max_1", "ST1_UI_UITransChange_1", "ST1_UI_UITransChange_2" })
+                                     "ST1_UI_CtlPad_3", "ST1_UI_ChargeGauge_Max_1", "ST1_UI_UITransChange_1", "ST1_UI_UITransChange_2",
+                                     "ST1_UI_ChargeGauge_1_L", "ST1_UI_ChargeGauge_1_R", "ST1_UI_ChargeTank_1", "ST1_UI_ChargeText_1", "ST1_UI_ChargeBg_1" })
             Make(n, gui1.transform, typeof(MeshRenderer), typeof(MeshFilter));
         // The pad sits where ManageInput puts its centre: half the pad width in and 105 pixels up.
         Box("ST1_UI_CtlPad_1", null, new Vector3(-380, -165, 0), new Vector3(200, 200, 1));
@@ -203,11 +204,14 @@ public class GameTests : EngineTest
     }
 
     [Fact]
-    public void PauseFreezesPlayAndResumesThenEnemyShellsEndTheGame()
+    public void PauseFreezesPlayAndResumesThenEnemyShellsEndTheJumpTanksGame()
     {
         ResetGame(1, 1);
+        g_Data.m_TankType = g_Data.TankType.JUMP_TANK;
         BuildGameScene();
         PlayStarts();
+        Assert.Equal(3, g_Data.m_Player.m_Life);
+        Assert.False(Visible("ST1_UI_ChargeTank_1"));   // the jump tank has no charge
         AudioSource music = GameObject.Find("Stage_A_0").GetComponent<AudioSource>(), music2 = GameObject.Find("Stage_A_1").GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
 
@@ -319,14 +323,18 @@ public class GameTests : EngineTest
         Assert.Equal(4, tank.m_Life);
         tank.m_JumpFlg = false;
 
-        // Invincibility guards the player's tank only.
-        Tank_Enemy enemy = g_Data.m_Enemys[0];
-        enemy.Init(new Vector3(1000, 0, -400), EnemyType.ET_NORMAL, g_Data.BULLET_TYPE.BT_NORMAL, 1);
+        // Invincibility guards the player's tank only; a boss's gauge shows its life.
+        Tank_Enemy boss = g_Data.m_Enemys[0];
+        boss.Init(new Vector3(1000, 0, -400), EnemyType.ET_NORMAL, g_Data.BULLET_TYPE.BT_NORMAL, 11);
         g_Data.m_MutekiMode = true;
         tank.Damage(3);
-        enemy.Damage(2);
+        boss.Damage(3);
+        boss.DrawLifeGauge();
         Assert.Equal(4, tank.m_Life);
-        Assert.Equal(0, enemy.m_Life);                  // never below 0
+        Assert.Equal(7, boss.m_Life);
+        Assert.Equal(0.7f, boss.m_Model.transform.Find("ST1_TankLife_Root_1(Clone)/ST1_TankLife_1").localScale.x, 3);
+        boss.Damage(20);
+        Assert.Equal(0, boss.m_Life);                   // never below 0
 
         g_Data.m_MutekiMode = false;
         shell.Init(new Vector3(500, 39.5f, -400), 270, 5, g_Data.BULLET_TYPE.BT_BOMB, false);
