@@ -178,8 +178,7 @@ public class GameTests : EngineTest
         Assert.Equal(300f, g_Data.m_Player.m_Pos.x);
 
         // Aim at the enemy with a finger on the field, let go to fire; again until it is gone.
-        int shots = 0;
-        for (; shots < 20 && Enemies() > 0; shots++)
+        for (int shot = 0; shot < 20 && Enemies() > 0; shot++)
         {
             Vector2 aim = ToScreen(g_Data.m_Enemys.First(e => e.m_Flg).m_Pos);
             Touch(1, aim, TouchPhase.Began); Host.Frame();
