@@ -34,6 +34,9 @@ public abstract class EngineTest : IDisposable
         // The game keeps its state in statics: their first values come back, as at a new start.
         foreach (var initial in s_Initial) initial.Key.SetValue(null, Copy(initial.Value));
         Host.Reset("test");
+        Screen.width = 960;
+        Screen.height = 540;
+        Application.systemLanguage = SystemLanguage.Japanese;
         Host.SceneBuilder = null;
         PlayerPrefs.FilePath = m_Prefs;
         Debug.Logged = Log.Add;
