@@ -42,6 +42,22 @@ public abstract class EngineTest : IDisposable
         Debug.Logged = Log.Add;
     }
 
+    protected static GameObject Put(string name, params Type[] components)
+    {
+        var g = new GameObject(name);
+        foreach (Type t in components) g.AddComponent(t);
+        return g;
+    }
+
+    // A menu button: a visible 80 x 80 box that taps through the GUI camera hit.
+    protected static GameObject Button(string name, float x, float y)
+    {
+        GameObject g = Put(name, typeof(MeshRenderer), typeof(BoxCollider));
+        g.transform.position = new Vector3(x, y, 0);
+        g.GetComponent<BoxCollider>().size = new Vector3(80, 80, 1);
+        return g;
+    }
+
     public void Dispose()
     {
         Debug.Logged = Console.WriteLine;

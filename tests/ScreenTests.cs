@@ -17,21 +17,6 @@ public class ScreenTests : EngineTest
         Screen.height = 640;
     }
 
-    static GameObject Put(string name, params Type[] components)
-    {
-        var g = new GameObject(name);
-        foreach (Type t in components) g.AddComponent(t);
-        return g;
-    }
-
-    static GameObject Button(string name, float x, float y)
-    {
-        GameObject g = Put(name, typeof(MeshRenderer), typeof(BoxCollider));
-        g.transform.position = new Vector3(x, y, 0);
-        g.GetComponent<BoxCollider>().size = new Vector3(100, 50, 1);
-        return g;
-    }
-
     // The scene's cameras and fade: the GUI camera is orthographic, one world unit a pixel.
     static void GuiScene()
     {

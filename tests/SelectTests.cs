@@ -18,22 +18,6 @@ public class SelectTests : EngineTest
         AdsMngr.RequestInterstitial();
     }
 
-    static GameObject Obj(string name, params Type[] components)
-    {
-        var g = new GameObject(name);
-        foreach (Type t in components) g.AddComponent(t);
-        return g;
-    }
-
-    // GUI units: the GUI camera shows 640 of them from the bottom of the screen to the top.
-    static GameObject Button(string name, float x, float y)
-    {
-        GameObject g = Obj(name, typeof(MeshRenderer), typeof(BoxCollider));
-        g.transform.position = new Vector3(x, y, 0);
-        g.GetComponent<BoxCollider>().size = new Vector3(80, 80, 1);
-        return g;
-    }
-
     static void Tap(float x, float y, int frames = 1)
     {
         Input.Tap(480 + x * 540f / 640, 270 + y * 540f / 640);
@@ -55,14 +39,14 @@ public class SelectTests : EngineTest
     // What both screens look up: fade, cameras and the two copies of the select music.
     static void Common()
     {
-        Obj("COMN_FadeBg_1", typeof(MeshRenderer));
-        GameObject gui = Obj("GUI_Camera", typeof(Camera));
+        Put("COMN_FadeBg_1", typeof(MeshRenderer));
+        GameObject gui = Put("GUI_Camera", typeof(Camera));
         gui.GetComponent<Camera>().orthographic = true;
         gui.GetComponent<Camera>().orthographicSize = 320;
         gui.transform.position = new Vector3(0, 0, -100);
-        Obj("Camera", typeof(Camera)).transform.localEulerAngles = new Vector3(60, 0, 0);
+        Put("Camera", typeof(Camera)).transform.localEulerAngles = new Vector3(60, 0, 0);
         foreach (string music in new[] { "Select_0", "Select_1" })
-            Obj(music, typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
+            Put(music, typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
     }
 
     static void MissionSelect()
@@ -70,20 +54,20 @@ public class SelectTests : EngineTest
         Common();
         for (int i = 1; i <= 5; i++)
         {
-            Obj("B2_UI_MissionBtnBg_" + i, typeof(MeshRenderer));
-            Obj("B2_UI_MissionBtnText_" + i, typeof(MeshRenderer), typeof(MeshFilter));
+            Put("B2_UI_MissionBtnBg_" + i, typeof(MeshRenderer));
+            Put("B2_UI_MissionBtnText_" + i, typeof(MeshRenderer), typeof(MeshFilter));
         }
-        Obj("B2_UI_TopBg_1", typeof(MeshRenderer));
-        Obj("B2_UI_InfoText_1", typeof(MeshFilter));
-        Transform info = Obj("Mission_1").transform;
-        Obj("Mission_2");
+        Put("B2_UI_TopBg_1", typeof(MeshRenderer));
+        Put("B2_UI_InfoText_1", typeof(MeshFilter));
+        Transform info = Put("Mission_1").transform;
+        Put("Mission_2");
         foreach (string part in new[] { "Rank_1", "Num_A_1_1", "Num_A_1_2", "Num_B_1_1", "Num_B_1_2", "Num_A_2_1", "Num_A_2_2", "Num_B_2_1", "Num_B_2_2" })
-            Obj("B2_UI_MissionInfo_" + part, typeof(MeshFilter)).transform.parent = info;
+            Put("B2_UI_MissionInfo_" + part, typeof(MeshFilter)).transform.parent = info;
         Button("B2_UI_Arrow_U_1", 0, 150);
         Button("B2_UI_Arrow_D_1", 0, -150);
         Button("B2_UI_SetBtn_1", 300, 0);
         Button("B2_UI_BackBtnText_1", -300, 200);
-        Obj("MissionSelect").AddComponent<PartMissionSelect>();
+        Put("MissionSelect").AddComponent<PartMissionSelect>();
         Host.Frames(41);
     }
 
@@ -93,17 +77,17 @@ public class SelectTests : EngineTest
         for (int i = 0; i < 5; i++)
         {
             Button("C1_StageInfo_" + i, 0, 128);
-            Obj("C1_UI_StageInfoText_" + i, typeof(MeshRenderer));
-            Obj("C1_UI_StageInfo_Num_" + i + "_1", typeof(MeshRenderer), typeof(MeshFilter));
-            Obj("C1_UI_StageInfo_Num_" + i + "_2", typeof(MeshRenderer), typeof(MeshFilter));
-            Obj("C1_UI_StageInfo_Tank_A_" + i, typeof(MeshFilter));
-            Obj("C1_UI_StageInfo_Tank_B_" + i, typeof(MeshFilter));
+            Put("C1_UI_StageInfoText_" + i, typeof(MeshRenderer));
+            Put("C1_UI_StageInfo_Num_" + i + "_1", typeof(MeshRenderer), typeof(MeshFilter));
+            Put("C1_UI_StageInfo_Num_" + i + "_2", typeof(MeshRenderer), typeof(MeshFilter));
+            Put("C1_UI_StageInfo_Tank_A_" + i, typeof(MeshFilter));
+            Put("C1_UI_StageInfo_Tank_B_" + i, typeof(MeshFilter));
         }
         Button("C1_UI_TankIcon_A_1", 0, 0);
         Button("C1_UI_TankIcon_B_1", 0, 0);
-        Obj("C1_UI_InfoText_1", typeof(MeshRenderer));
-        Obj("C1_UI_InfoText_2", typeof(MeshRenderer));
-        Obj("C1_UI_TopTitle_1", typeof(MeshRenderer));
+        Put("C1_UI_InfoText_1", typeof(MeshRenderer));
+        Put("C1_UI_InfoText_2", typeof(MeshRenderer));
+        Put("C1_UI_TopTitle_1", typeof(MeshRenderer));
         Button("C1_UI_QuestionBtn_1", 0, 0);
         Button("C1_UI_BackBtnText_1", -300, -200);
         Button("C1_UI_SetBtn_1", 300, -200);
@@ -111,11 +95,11 @@ public class SelectTests : EngineTest
         Button("C1_UI_Arrow_TR_1", 100, -200);
         // Map pieces: floors on the ground, corner walls one unit up, straight walls two.
         foreach (string piece in new[] { "Block_A_1", "Block_A_2", "Floar_A_1", "Floar_B_1", "Floar_C_1", "Hole_A_1", "Hole_A_2", "Wall_A_1", "Wall_A_2" })
-            Obj("Map_" + piece, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<MeshFilter>().sharedMesh =
+            Put("Map_" + piece, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<MeshFilter>().sharedMesh =
                 Model(piece == "Wall_A_1" ? 1 : piece == "Wall_A_2" ? 2 : 0);
-        Obj("Map_BG_1");
-        Obj("Map", typeof(MeshRenderer), typeof(MeshFilter));
-        Obj("StageSelect").AddComponent<PartStageSelect>();
+        Put("Map_BG_1");
+        Put("Map", typeof(MeshRenderer), typeof(MeshFilter));
+        Put("StageSelect").AddComponent<PartStageSelect>();
         Host.Frames(41);
     }
 
