@@ -7,27 +7,21 @@ using System.Linq;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
 
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
-        public Texture mainTexture;
         readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
 
-        public Material(Material source)
+        internal Material() { }
+        internal Material(Material source)
         {
-            name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture;
+            name = source.name; color = source.color;
             m_Properties = new Dictionary<string, object>(source.m_Properties);
         }
-        public Material(Shader shader) { this.shader = shader; }
 
         public void SetColor(string property, Color value) { if (property == "_Color") color = value; m_Properties[property] = value; }
-        public void SetTexture(string property, Texture value) { if (property == "_MainTex") mainTexture = value; m_Properties[property] = value; }
+        public void SetTexture(string property, Texture value) { m_Properties[property] = value; }
         public void SetFloat(string property, float value) { m_Properties[property] = value; }
         public void SetTextureOffset(string property, Vector2 offset) { m_Properties[property + "_ST_Offset"] = offset; }
         public void SetTextureScale(string property, Vector2 scale) { m_Properties[property + "_ST_Scale"] = scale; }
@@ -36,7 +30,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        Material[] m_Shared = { new Material((Shader)null) };
+        Material[] m_Shared = { new Material() };
         bool m_Instanced;
 
         // Reading material gives this renderer its own copy of the shared one, as in Unity.
@@ -121,14 +115,13 @@ namespace UnityEngine
     {
         public LightType type = LightType.Point;
         public float intensity = 1, range = 10;
-        public Color color = Color.white;
     }
 
     public struct Ray
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+        internal Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -142,7 +135,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public bool orthographic;
-        public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+        public float orthographicSize = 5, fieldOfView = 60;
+        const float nearClipPlane = 0.3f;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         Rect PixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
@@ -329,7 +323,7 @@ namespace UnityEngine
     {
         public float startSize = 1;
         public bool loop = true;
-        public float duration = 1;
+        internal float duration = 1;
         bool m_Playing, m_Paused;
         float m_Start;
         public void Play() { if (!m_Paused) m_Start = Time.time; m_Playing = true; m_Paused = false; }

@@ -39,7 +39,6 @@ namespace UnityEngine
         }
         public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -123,14 +122,6 @@ namespace UnityEngine
         public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => c.GetType().Name == type && !c.m_Destroyed); }
         internal T[] GetComponents<T>() { return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray(); }
 
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-
         // Finds an active object by name, or by a path such as "GUI_2/ST1_UI_MenuBtnText_1".
         public static GameObject Find(string name)
         {
@@ -180,14 +171,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
-
-        public Renderer renderer { get { return m_GameObject.renderer; } }
-        public Collider collider { get { return m_GameObject.collider; } }
-        public Camera camera { get { return m_GameObject.camera; } }
-        public Animation animation { get { return m_GameObject.animation; } }
-        public AudioSource audio { get { return m_GameObject.audio; } }
-        public Light light { get { return m_GameObject.light; } }
-        public ParticleSystem particleSystem { get { return m_GameObject.particleSystem; } }
     }
 
     public class Behaviour : Component
