@@ -167,18 +167,22 @@ namespace UnityEngine
         public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
+        // Each path is looked up once: the same asset, or null, comes back on every later load.
         public static Object Load(string path)
         {
-            string dir = Path.Combine(Folder, Path.GetDirectoryName(path) ?? "");
+            string key = Path.Combine(Folder, path);
+            Object asset;
+            if (s_Loaded.TryGetValue(key, out asset)) return asset;
+            string dir = Path.GetDirectoryName(key);
             string file = Directory.Exists(dir)
                 ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path))
                 : null;
-            if (file == null) return null;
-            Object asset;
-            if (s_Loaded.TryGetValue(file, out asset) && asset) return asset;
-            asset = Path.GetExtension(file) == ".prefab" ? Prefab.Read(file) : new TextAsset { text = File.ReadAllText(file) };
-            asset.name = Path.GetFileName(path);
-            return s_Loaded[file] = asset;
+            if (file != null)
+            {
+                asset = Path.GetExtension(file) == ".prefab" ? Prefab.Read(file) : new TextAsset { text = File.ReadAllText(file) };
+                asset.name = Path.GetFileName(path);
+            }
+            return s_Loaded[key] = asset;
         }
 
         public static void UnloadUnusedAssets() { }
