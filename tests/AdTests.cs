@@ -10,14 +10,19 @@ public class AdTests : EngineTest
 {
     readonly List<string> m_Events = new List<string>();
 
+    // Notes an event by name, marked if it arrives from another sender than the component.
+    EventHandler<EventArgs> Note(string name, object component)
+    {
+        return (s, e) => m_Events.Add(name + (s == component ? "" : " from another sender"));
+    }
+
     ZucksAdNetworkBanner Banner(string frameId)
     {
         var banner = new GameObject("Ads").AddComponent<ZucksAdNetworkBanner>();
         Host.Serialize(banner, "frameId.android", frameId);
-        EventHandler<EventArgs> note(string name) => (s, e) => m_Events.Add(name + (s == (object)banner ? "" : " from another sender"));
-        banner.OnReceiveAd += note("receive");
-        banner.OnTapAd += note("tap");
-        banner.OnFailAd += note("fail");
+        banner.OnReceiveAd += Note("receive", banner);
+        banner.OnTapAd += Note("tap", banner);
+        banner.OnFailAd += Note("fail", banner);
         return banner;
     }
 
@@ -25,14 +30,13 @@ public class AdTests : EngineTest
     {
         var ad = new GameObject("Ads").AddComponent<ZucksAdNetworkInterstitial>();
         Host.Serialize(ad, "frameId.android", frameId);
-        EventHandler<EventArgs> note(string name) => (s, e) => m_Events.Add(name + (s == (object)ad ? "" : " from another sender"));
-        ad.OnReceiveAd += note("receive");
-        ad.OnLoadFailAd += note("loadfail");
-        ad.OnShowAd += note("show");
-        ad.OnShowFailAd += note("showfail");
-        ad.OnCancelDisplayRate += note("cancel");
-        ad.OnTapAd += note("tap");
-        ad.OnDismissAd += note("dismiss");
+        ad.OnReceiveAd += Note("receive", ad);
+        ad.OnLoadFailAd += Note("loadfail", ad);
+        ad.OnShowAd += Note("show", ad);
+        ad.OnShowFailAd += Note("showfail", ad);
+        ad.OnCancelDisplayRate += Note("cancel", ad);
+        ad.OnTapAd += Note("tap", ad);
+        ad.OnDismissAd += Note("dismiss", ad);
         return ad;
     }
 
