@@ -136,6 +136,8 @@ public class GameTests : EngineTest
 
     static bool Visible(string path) { return GameObject.Find(path).GetComponent<Renderer>().enabled; }
 
+    static string Shown(string path) { return GameObject.Find(path).GetComponent<MeshFilter>().sharedMesh?.name; }
+
     // Runs frames until play starts (the aiming is switched on), through the fade and READY.
     static int PlayStarts()
     {
@@ -162,6 +164,9 @@ public class GameTests : EngineTest
         Assert.Equal('0', g_Data.Field[4, 3]);
         Assert.Equal(new Vector3(300, 0, -400), g_Data.m_Player.m_Pos);
         Assert.Equal(1, Enemies());
+        // "STAGE 01": the ones digit, then the tens digit.
+        Assert.Equal("ST1_UI_GameMes_Num_1", Shown("GUI_2/ST1_UI_GameMes_Num_0_1"));
+        Assert.Equal("ST1_UI_GameMes_Num_0", Shown("GUI_2/ST1_UI_GameMes_Num_0_2"));
         Assert.Equal(2, GameObject.Find("ST1_UI_LadarNum_0").GetComponent<MeshFilter>().sharedMesh.vertices.Length);   // "1"
         Assert.NotEmpty(GameObject.Find("Map").GetComponent<MeshFilter>().mesh.vertices);
         // The radar camera looks at the middle of the map.
@@ -195,6 +200,9 @@ public class GameTests : EngineTest
         Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_1"));   // to stage select
         Assert.False(Visible("GUI_2/ST1_UI_MenuBtnBg_2"));
         Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_3"));   // next stage
+        Assert.Equal(new[] { "ST1_UI_MenuBtnText_1", "ST1_UI_MenuBtnText_4" }, new[] { Shown("GUI_2/ST1_UI_MenuBtnText_1"), Shown("GUI_2/ST1_UI_MenuBtnText_3") });
+        Assert.Equal("ST1_UI_GameMes_Clear_3", Shown("GUI_2/ST1_UI_GameMes_Clear_1"));   // a first clear
+        Assert.DoesNotContain("origin = null!", Log);
 
         Input.Tap(480, 70);
         Host.Frames(45);

@@ -121,11 +121,15 @@ public class ScreenTests : EngineTest
         Button("OP1_UI_BackBtnText_1", -300, -250);
         Put("Option").AddComponent<PartOption>();
         Host.Frames(41);
+        Assert.Equal("OP1_UI_ParamBtnText_1_2_1", Language());
 
         Tap("OP1_UI_ParamBtnBg_1_2");
         Assert.Equal("_en", GDATA.g_Data.m_Language);
+        Assert.Equal("OP1_UI_ParamBtnText_1_2_2", Language());
         Tap("OP1_UI_ParamBtnBg_1_2");
         Assert.Equal("", GDATA.g_Data.m_Language);
+        Assert.Equal("OP1_UI_ParamBtnText_1_2_1", Language());
+        Assert.DoesNotContain("origin = null!", Log);
         Tap("OP1_UI_ParamBtnBg_1_2");
         Assert.Equal("", PlayerPrefs.GetString("LanguageSetting"));
 
@@ -134,6 +138,9 @@ public class ScreenTests : EngineTest
         Host.Frames(41);
         Assert.Equal("002_Title", m_Asked);
     }
+
+    // The language text's model.
+    static string Language() { return GameObject.Find("OP1_UI_ParamBtnText_1_2").GetComponent<MeshFilter>().sharedMesh.name; }
 
     void Credits(float rollSeconds)
     {

@@ -103,30 +103,36 @@ public class SelectTests : EngineTest
         Host.Frames(41);
     }
 
-    static Vector3[] Tanks() { return Host.Objects.Where(g => g.name == "ST1_tankE_A_1(Clone)").Select(g => g.transform.position).ToArray(); }
+    static Vector3[] Tanks(string colour = "A") { return Host.Objects.Where(g => g.name == "ST1_tankE_" + colour + "_1(Clone)").Select(g => g.transform.position).ToArray(); }
 
     [Fact]
     public void MissionSelectArrowsShowEachMissionsProgressAndChoosingOneOpensStageSelect()
     {
-        Data.ClearData[1, 1] = 11;
-        Data.ClearData[1, 2] = 10;
-        Data.ClearData[1, 3] = 10;
+        for (int stage = 1; stage <= 12; stage++) Data.ClearData[1, stage] = stage <= 7 ? 11 : 10;
+        for (int stage = 1; stage <= 5; stage++) Data.ClearData[2, stage] = 1;
         MissionSelect();
 
-        // Mission 1: 3 of 50 stages cleared with the power tank, 1 with the jump tank.
-        Assert.Equal("B2_UI_MissionInfo_Num_2_3", Shown("B2_UI_MissionInfo_Num_B_2_1"));
-        Assert.Equal("B2_UI_MissionInfo_Num_2_1", Shown("B2_UI_MissionInfo_Num_A_2_1"));
-        Assert.Equal("B2_UI_MissionInfo_Num_1_5", Shown("B2_UI_MissionInfo_Num_A_1_2"));
-        Assert.Equal("B2_UI_MissionInfo_Rank_0", Shown("B2_UI_MissionInfo_Rank_1"));
+        // Mission 1: 12 of 50 stages cleared with the power tank, 7 with the jump tank.
+        Assert.Equal(new[] { "Num_2_2", "Num_2_1", "Num_2_7", "Num_2_0", "Num_1_5", "Rank_0" },
+            new[] { "Num_B_2_1", "Num_B_2_2", "Num_A_2_1", "Num_A_2_2", "Num_A_1_2", "Rank_1" }
+                .Select(part => Shown("B2_UI_MissionInfo_" + part).Substring("B2_UI_MissionInfo_".Length)));
+        Assert.Equal("B2_UI_MissionBtnText_1", Shown("B2_UI_MissionBtnText_3"));
+        Assert.Equal("B2_UI_InfoText_1", Shown("B2_UI_InfoText_1"));
         Assert.False(Lit("B2_UI_Arrow_U_1"));
 
         Tap("B2_UI_Arrow_U_1", 20);
         Assert.Equal(1, Data.m_MissionNum);
         Tap("B2_UI_Arrow_D_1", 15);
 
-        // Mission 2: nothing cleared of 20 stages; it is the last, so its down arrow goes out.
+        // Mission 2: 5 of 20 stages cleared with the jump tank; it is the last, so its down arrow
+        // goes out.
         Assert.Equal(2, Data.m_MissionNum);
         Assert.Equal("B2_UI_MissionInfo_Num_2_0", Shown("B2_UI_MissionInfo_Num_B_2_1"));
+        Assert.Equal("B2_UI_MissionInfo_Num_2_5", Shown("B2_UI_MissionInfo_Num_A_2_1"));
+        Assert.Equal("B2_UI_MissionInfo_Rank_4", Shown("B2_UI_MissionInfo_Rank_1"));
+        Assert.Equal("B2_UI_MissionBtnText_3", Shown("B2_UI_MissionBtnText_3"));
+        Assert.Equal("B2_UI_InfoText_3", Shown("B2_UI_InfoText_1"));
+        Assert.DoesNotContain("origin = null!", Log);
         Assert.Equal("B2_UI_MissionInfo_Num_1_2", Shown("B2_UI_MissionInfo_Num_A_1_2"));
         Assert.True(Lit("B2_UI_Arrow_U_1"));
         Assert.False(Lit("B2_UI_Arrow_D_1"));
@@ -194,7 +200,13 @@ public class SelectTests : EngineTest
         Data.m_MissionNum = 2;
         Data.m_Stage = 7;
         Data.m_TankKeep[2] = Data.TankType.JUMP_TANK;
-        Data.ClearData[2, 1] = 10;
+        Data.ClearData[2, 1] = 11;
+        // Stage 2 of mission 2: the map of stage 1 with its enemy of colour C (code 62), loaded
+        // once here, as the screen will load it, and removed.
+        string map = System.IO.Path.Combine(Resources.Folder, "MapData_Text", "02_0");
+        System.IO.File.WriteAllText(map + "2.txt", System.IO.File.ReadAllText(map + "1.txt").Replace(",61,", ",62,"));
+        Resources.Load("MapData_Text/02_02");
+        System.IO.File.Delete(map + "2.txt");
         StageSelect();
 
         Assert.Equal(1, Data.m_Stage);
@@ -203,6 +215,12 @@ public class SelectTests : EngineTest
         Assert.Equal(new[] { new Vector3(1000, 0, -200) }, Tanks());
 
         Tap("C1_UI_Arrow_TR_1", 30);
+        Assert.Empty(Tanks());
+        Assert.Equal(new[] { new Vector3(1000, 0, -200) }, Tanks("C"));
+        // Each card marks the tanks that cleared its stage: stage 1 both, stage 2 neither.
+        Assert.Equal(new[] { "B_1", "A_1", "B_2", "A_2" }, new[] { "B_1", "A_1", "B_2", "A_2" }
+            .Select(card => Shown("C1_UI_StageInfo_Tank_" + card).Substring("C1_UI_StageInfo_Tank_".Length)));
+        Assert.DoesNotContain("origin = null!", Log);
         Tap("C1_UI_BackBtnText_1", 45);
         Assert.Equal("003_MissionSelect", Host.LoadedScene);
         Assert.Equal(new[] { 1, 2 }, new[] { Data.m_StageKeep[1], Data.m_StageKeep[2] });
