@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): rendering, camera, physics, sound, animation and
-// particle components. They keep their state and advance with frames; nothing is drawn or heard.
+// particle components, and the immediate-mode GUI. They keep their state and advance with frames;
+// nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -339,15 +340,21 @@ namespace UnityEngine
         public GUIStyle GetStyle(string styleName) { return new GUIStyle(); }
     }
 
-    // Immediate-mode GUI: nothing is drawn, and no button is pressed.
+    // Immediate-mode GUI: nothing is drawn. A button is pressed, and a slider takes the value under
+    // the mouse, when mouse button 0 goes down inside its rect in that frame (GUI rects count y from
+    // the top of the screen, Input.mousePosition from the bottom).
     public static class GUI
     {
         public static Color color = Color.white;
         public static GUISkin skin = new GUISkin();
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
-        public static bool Button(Rect position, string text) { return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+        static bool Pressed(Rect r) { return Input.GetMouseButtonDown(0) && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)); }
+        public static bool Button(Rect position, string text) { return Pressed(position); }
+        public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(position); }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+        {
+            return Pressed(position) ? leftValue + (Input.mousePosition.x - position.x) / position.width * (rightValue - leftValue) : value;
+        }
     }
 }

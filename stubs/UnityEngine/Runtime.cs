@@ -160,8 +160,9 @@ namespace UnityEngine
         public string text { get; internal set; }
     }
 
-    // Reads the game's Resources folder beside the program: a text file becomes a TextAsset and a
-    // placeholder prefab (.prefab) a GameObject; art that no shipped file stands for is null.
+    // Reads the game's Resources folder beside the program: a text file becomes a TextAsset, a
+    // placeholder prefab (.prefab) a GameObject and a placeholder material (.mat) a blank Material;
+    // art that no shipped file stands for is null.
     public static class Resources
     {
         public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -179,12 +180,14 @@ namespace UnityEngine
                 : null;
             if (file != null)
             {
-                asset = Path.GetExtension(file) == ".prefab" ? Prefab.Read(file) : new TextAsset { text = File.ReadAllText(file) };
+                string ext = Path.GetExtension(file);
+                asset = ext == ".prefab" ? Prefab.Read(file) : ext == ".mat" ? new Material() : new TextAsset { text = File.ReadAllText(file) };
                 asset.name = Path.GetFileName(path);
             }
             return s_Loaded[key] = asset;
         }
 
         public static void UnloadUnusedAssets() { }
+        internal static void Clear() { s_Loaded.Clear(); }
     }
 }
