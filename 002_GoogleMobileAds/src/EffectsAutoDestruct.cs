@@ -45,7 +45,7 @@ public class EffectsAutoDestruct : MonoBehaviour{
 		if(eff1 != null && !eff1.IsAlive()){
 			destFlg1 = true;
 		}
-		if(eff2 != null && !eff2.IsAlive()){			
+		if(eff2 == null || !eff2.IsAlive()){			
 			destFlg2 = true;
 		}
 		// The Animation is always read from the last child, matching the index used in Start.
@@ -57,8 +57,7 @@ public class EffectsAutoDestruct : MonoBehaviour{
 		print("destFlg3 = " + destFlg3);
 
 
-		// All three flags must be set, so with two children eff2 is null, destFlg2 stays false and
-		// this never destroys.
+		// All three flags must be set; with two children eff2 is null and counts as ended.
 		if(destFlg1 && destFlg2 && destFlg3){			
 			print("Destroy");
 			Destroy(this.gameObject);
