@@ -240,6 +240,14 @@ public class GameTests : EngineTest
         Assert.True(music.isPlaying || music2.isPlaying);
         Assert.True(g_Data.m_AimingFlg);
 
+        // The phone leaves the game during play: the pause menu opens, as with the button.
+        Host.Focus(false);
+        Host.Frame();
+        Assert.True(Visible("GUI_2/ST1_UI_MenuBtnBg_3"));
+        Input.Tap(480, 70);
+        Host.Frame();
+        Assert.False(Visible("GUI_2/ST1_UI_MenuBtnBg_3"));
+
         // The player stands still; the enemy's shells take its life.
         int frames = 0;
         for (; frames < 5000 && g_Data.m_Player.m_Life > 0; frames++) Host.Frame();
