@@ -49,6 +49,17 @@ public abstract class EngineTest : IDisposable
         return g;
     }
 
+    // The GUI camera: orthographic, looking at the origin, one world unit a pixel unless given
+    // another half-height.
+    protected static Camera GuiCamera(string name = "GUI_Camera", float? halfHeight = null)
+    {
+        Camera gui = Put(name, typeof(Camera)).GetComponent<Camera>();
+        gui.orthographic = true;
+        gui.orthographicSize = halfHeight ?? Screen.height / 2f;
+        gui.transform.position = new Vector3(0, 0, -100);
+        return gui;
+    }
+
     // A menu button: a visible 80 x 80 box that taps through the GUI camera hit.
     protected static GameObject Button(string name, float x, float y)
     {

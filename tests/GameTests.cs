@@ -29,9 +29,8 @@ public class GameTests : EngineTest
 
     static GameObject Make(string name, Transform parent = null, params Type[] components)
     {
-        var go = new GameObject(name);
+        GameObject go = Put(name, components);
         if (parent != null) go.transform.parent = parent;
-        foreach (Type t in components) go.AddComponent(t);
         return go;
     }
 
@@ -51,10 +50,7 @@ public class GameTests : EngineTest
         GameObject cam = Make("Camera", null, typeof(Camera));
         m_Main = cam.GetComponent<Camera>();
         cam.transform.rotation = Quaternion.Euler(65, 0, 0);
-        GameObject gui = Make("GuiCamera", null, typeof(Camera));
-        gui.GetComponent<Camera>().orthographic = true;
-        gui.GetComponent<Camera>().orthographicSize = 270;
-        gui.transform.position = new Vector3(0, 0, -100);
+        GuiCamera("GuiCamera");
         Make("GuiCamera_2", null, typeof(Camera));
         GameObject lader = Make("LaderCamera", null, typeof(Camera), typeof(LaderCamera));
         lader.GetComponent<Camera>().orthographic = true;

@@ -64,15 +64,6 @@ public class HelperScriptTests : EngineTest
         return g;
     }
 
-    static Camera GuiCamera()
-    {
-        Camera gui = Put("GUI_Camera", typeof(Camera)).GetComponent<Camera>();
-        gui.orthographic = true;
-        gui.orthographicSize = Screen.height / 2f;
-        gui.transform.position = new Vector3(0, 0, -100);
-        return gui;
-    }
-
     // Auto-destruct helpers: an effect goes when what it plays has ended.
 
     [Fact]

@@ -20,10 +20,7 @@ public class ScreenTests : EngineTest
     // The scene's cameras and fade: the GUI camera is orthographic, one world unit a pixel.
     static void GuiScene()
     {
-        Camera gui = Put("GUI_Camera", typeof(Camera)).GetComponent<Camera>();
-        gui.orthographic = true;
-        gui.orthographicSize = Screen.height / 2f;
-        gui.transform.position = new Vector3(0, 0, -100);
+        GuiCamera();
         Put("Camera", typeof(Camera));
         Put("COMN_FadeBg_1", typeof(MeshRenderer));
     }

@@ -40,10 +40,7 @@ public class SelectTests : EngineTest
     static void Common()
     {
         Put("COMN_FadeBg_1", typeof(MeshRenderer));
-        GameObject gui = Put("GUI_Camera", typeof(Camera));
-        gui.GetComponent<Camera>().orthographic = true;
-        gui.GetComponent<Camera>().orthographicSize = 320;
-        gui.transform.position = new Vector3(0, 0, -100);
+        GuiCamera(halfHeight: 320);
         Put("Camera", typeof(Camera)).transform.localEulerAngles = new Vector3(60, 0, 0);
         foreach (string music in new[] { "Select_0", "Select_1" })
             Put(music, typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
