@@ -90,6 +90,20 @@ public class AdTests : EngineTest
     }
 
     [Fact]
+    public void AwayFromAndroidTheAdsOnlyLog()
+    {
+        Application.platform = RuntimePlatform.WindowsEditor;
+        var banner = Banner("frame-1");
+        var ad = Interstitial("frame-2");
+        banner.Show();
+        ad.Load();
+        ad.Show();
+        Assert.Null(ZucksUnityAdBanner.Showing);
+        Assert.Empty(m_Events);
+        Assert.Equal(new[] { "Dummy Load Banner", "Dummy Load Interstitial", "Dummy Show Interstitial" }, Log);
+    }
+
+    [Fact]
     public void LogSwitchesTheSdkLog()
     {
         ZucksAdNetworkLog.Show();

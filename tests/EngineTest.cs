@@ -37,6 +37,7 @@ public abstract class EngineTest : IDisposable
         Screen.width = 960;
         Screen.height = 540;
         Application.systemLanguage = SystemLanguage.Japanese;
+        Application.platform = RuntimePlatform.Android;
         Host.SceneBuilder = null;
         PlayerPrefs.FilePath = m_Prefs;
         Debug.Logged = Log.Add;

@@ -343,7 +343,9 @@ public class GameTests : EngineTest
         boss.DrawLifeGauge();
         Assert.Equal(4, tank.m_Life);
         Assert.Equal(7, boss.m_Life);
-        Assert.Equal(0.7f, boss.m_Model.transform.Find("ST1_TankLife_Root_1(Clone)/ST1_TankLife_1").localScale.x, 3);
+        Transform bar = boss.m_Model.transform.Find("ST1_TankLife_Root_1(Clone)/ST1_TankLife_1");
+        Assert.Equal(0.7f, bar.localScale.x, 3);
+        Assert.True(bar.gameObject.activeInHierarchy);
         boss.Damage(20);
         Assert.Equal(0, boss.m_Life);                   // never below 0
 

@@ -237,6 +237,10 @@ public class HelperScriptTests : EngineTest
         Assert.Equal(-3600, GameObject.Find("TR1_MainImage_4").transform.localPosition.x);
         Touches(new Vector2(780, 270));
         Assert.Equal(1200, pages.position.x);
+        // A touch held on into the next frame moves nothing more.
+        Input.touches = new[] { new Touch { position = new Vector2(780, 270), phase = TouchPhase.Stationary } };
+        Host.Frame();
+        Assert.Equal(1200, pages.position.x);
         Touches(new Vector2(180, 270));
         Assert.Equal(0, pages.position.x);
     }
@@ -395,6 +399,20 @@ public class HelperScriptTests : EngineTest
         Assert.False(light);
     }
 
+    [Fact]
+    public void EffectsTestInFrameModePlaysTheLightOnNextFrameAndStopsItOnItsPauseFrame()
+    {
+        Put("Test", typeof(EffectsTest));
+        Host.Frame();
+        Press(Screen.width - 100, Screen.height - 40);  // effect A and its light
+        Press(Screen.width - 330, Screen.height - 40);  // frame mode
+        Animation light = GameObject.Find("ST1_Eff_A_1_Pointlight(Clone)").GetComponent<Animation>();
+        Press(Screen.width - 200, Screen.height - 40);  // next frame
+        Assert.True(light.isPlaying);
+        Host.Frames(3);
+        Assert.False(light.isPlaying);
+    }
+
     // Map and mesh tests.
 
     [Fact]
@@ -470,12 +488,14 @@ public class HelperScriptTests : EngineTest
         Assert.Single(Log, l => l.StartsWith("CaptureScreenshot " + folder + "/SS__") && l.EndsWith(".png"));
     }
 
-    [Fact]
-    public void SoundTestHandsTheTuneToTheSecondCopyPastItsIntroAsTheFirstEnds()
+    [Theory]
+    [InlineData(44100)]
+    [InlineData(48000)]
+    public void SoundTestHandsTheTuneToTheSecondCopyPastItsIntroAsTheFirstEnds(int frequency)
     {
         AudioSource a = Put("Select_0", typeof(AudioSource)).GetComponent<AudioSource>(), b = Put("Select_1", typeof(AudioSource)).GetComponent<AudioSource>();
-        a.clip = new AudioClip();
-        b.clip = new AudioClip();
+        a.clip = new AudioClip { samples = frequency * 10, frequency = frequency };
+        b.clip = new AudioClip { samples = frequency * 10, frequency = frequency };
         Put("Test", typeof(SoundTest));
         // Past 2 s beyond the 2.2 s intro, the second copy waits at the intro's end for the first to end at 10 s.
         Host.Frames(60 * 5);
@@ -483,7 +503,7 @@ public class HelperScriptTests : EngineTest
         Assert.InRange(b.timeSamples, 97159, 97160);
         Host.Frames(60 * 6);
         Assert.False(a.isPlaying);
-        Assert.InRange(b.timeSamples, 97160 + 43000, 97160 + 45000);
+        Assert.InRange(b.timeSamples, 97160 + frequency - 1100, 97160 + frequency + 1100);
     }
 
     // The charge gauge turns its mask 90 degrees halfway through its half, and hides when empty.

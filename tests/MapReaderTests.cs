@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GDATA;
 using UnityEngine;
 using Xunit;
@@ -47,5 +48,20 @@ public class MapReaderTests : EngineTest, IDisposable
 
         Assert.Equal(new[] { 3, 2, 1, 0, 21, 22, 23, 24, 25, 26 }, QMPReader.QMPRead(path));
         Assert.Empty(QMPReader.QMPRead(Path.Combine(m_Dir, "none.qmp")));
+    }
+
+    [Fact]
+    public void QMPReadTakesSizesAndTwoByteChipsAsSixteenBitNumbersLowByteFirst()
+    {
+        // A 256 by 1 map of one layer, two bytes a cell; its first chip is 300.
+        byte[] file = new byte[166 + 512];
+        file[1] = 1; file[2] = 1; file[8] = 1; file[9] = 1; file[160] = 4;
+        file[166] = 300 & 255; file[167] = 300 >> 8;
+        string path = Path.Combine(m_Dir, "wide.qmp");
+        File.WriteAllBytes(path, file);
+
+        int[] map = QMPReader.QMPRead(path);
+        Assert.Equal(new[] { 256, 1, 1, 1, 300, 0 }, map.Take(6));
+        Assert.Equal(4 + 256, map.Length);
     }
 }

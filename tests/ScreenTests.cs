@@ -209,18 +209,26 @@ public class ScreenTests : EngineTest
     // Drives the music as the screens do: MgrSound.Exec once a frame.
     class Music : MonoBehaviour { void Update() { MgrSound.Exec(); } }
 
-    [Fact]
-    public void MusicLoopsOnItsTwoCopiesWithoutAGapAndFadesOut()
+    // The two copies of a five-second tune at the given sample rate.
+    static AudioSource[] Tune(int frequency)
     {
         Put("Sound").AddComponent<Music>();
-        AudioSource a = null, b = null;
-        foreach (string copy in new[] { "Tune_0", "Tune_1" })
+        return new[] { "Tune_0", "Tune_1" }.Select(copy =>
         {
             var source = Put(copy, typeof(AudioSource)).GetComponent<AudioSource>();
-            source.clip = new AudioClip { samples = 44100 * 5, frequency = 44100 };
-            if (a == null) a = source; else b = source;
-        }
-        MgrSound.PlayBgm("Tune", 44100, 0);
+            source.clip = new AudioClip { samples = frequency * 5, frequency = frequency };
+            return source;
+        }).ToArray();
+    }
+
+    [Theory]
+    [InlineData(44100)]
+    [InlineData(48000)]
+    public void MusicLoopsOnItsTwoCopiesWithoutAGapAndFadesOut(int frequency)
+    {
+        AudioSource[] copies = Tune(frequency);
+        AudioSource a = copies[0], b = copies[1];
+        MgrSound.PlayBgm("Tune", frequency, 0);
         Assert.True(a.isPlaying);
         Assert.False(b.isPlaying);
 
@@ -228,15 +236,33 @@ public class ScreenTests : EngineTest
         // the intro when the first ends, at five seconds.
         Host.Frames(60 * 3 + 1);
         Host.Frames(60 * 2 - 6);
-        Assert.Equal(44100, b.timeSamples);
+        Assert.Equal(frequency, b.timeSamples);
         Host.Frames(12);
-        Assert.InRange(b.timeSamples, 44100 + 1, 44100 + 44100 / 5);
+        Assert.InRange(b.timeSamples, frequency + 1, frequency + frequency / 5);
 
         MgrSound.StopBgm(10);
         Host.Frames(5);
         Assert.InRange(a.volume, 0.4f, 0.6f);
         Host.Frames(5);
         Assert.False(a.isPlaying || b.isPlaying);
+    }
+
+    [Fact]
+    public void InitStartsTheTuneAtFullVolumeAfterAFadeOutAndFadesItOut()
+    {
+        AudioSource a = Tune(44100)[0];
+        MgrSound.PlayBgm("Tune", 44100, 0);
+        MgrSound.StopBgm(10);
+        Host.Frames(10);
+        Assert.False(a.isPlaying);
+
+        MgrSound.Init("Tune", 44100, 0);
+        Assert.True(a.isPlaying);
+        Assert.Equal(1, a.volume);
+        MgrSound.StopBgm(10);
+        Host.Frames(5);
+        Assert.True(a.isPlaying);
+        Assert.InRange(a.volume, 0.4f, 0.6f);
     }
 
     [Fact]

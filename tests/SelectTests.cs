@@ -192,6 +192,18 @@ public class SelectTests : EngineTest
     }
 
     [Fact]
+    public void StageSelectTapOnASideCardStepsOnePageAndATapOnTheCentreCardStays()
+    {
+        Data.ClearData[1, 1] = Data.ClearData[1, 2] = 1;
+        StageSelect();
+        Host.Frame();   // the cards take their places
+        Tap("C1_StageInfo_3", 30);
+        Assert.Equal(2, Data.m_Stage);
+        Tap("C1_StageInfo_2", 30);
+        Assert.Equal(2, Data.m_Stage);
+    }
+
+    [Fact]
     public void StageSelectKeepsEachMissionsStageAndTankAcrossVisitsAndOpensTheTutorial()
     {
         Data.m_MissionNum = 2;

@@ -75,8 +75,11 @@ namespace ZucksAdNetwork
          */
         private void Awake()
         {
-            // Always builds the Android manager; the dummy is never chosen here.
-            bannerManager = new AndroidZucksBannerManager();
+            // The Android manager needs the Android Java classes; other platforms get the dummy.
+            if (Application.platform == RuntimePlatform.Android)
+                bannerManager = new AndroidZucksBannerManager();
+            else
+                bannerManager = new DummyZucksBannerManager();
             // Re-raises with this component as sender, so handlers see the MonoBehaviour rather
             // than the manager.
             bannerManager.OnReceiveAd += (sender, args) => { OnReceiveAd(this, args); };

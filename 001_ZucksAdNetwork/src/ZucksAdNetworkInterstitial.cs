@@ -45,8 +45,11 @@ namespace ZucksAdNetwork
         {
             unityVersion = Application.unityVersion;
 
-            // Always the Android manager, so this needs the Android Java classes at runtime.
-            interstitialManager = new AndroidZucksInterstitialManager();
+            // The Android manager needs the Android Java classes; other platforms get the dummy.
+            if (Application.platform == RuntimePlatform.Android)
+                interstitialManager = new AndroidZucksInterstitialManager();
+            else
+                interstitialManager = new DummyZucksInterstitialManager();
             // Each handler re-raises with this component as sender; none are ever removed, which
             // is harmless since both objects die together.
             interstitialManager.OnReceiveAd += (sender, args) => { OnReceiveAd(this, args); };

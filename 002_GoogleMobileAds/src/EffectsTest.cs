@@ -37,7 +37,7 @@ public class EffectsTest : MonoBehaviour {
 		rc = new Rect(Screen.width /2 -150 , 20 ,300 ,60 );   // 슬라이더 위치, 크기     
 		eff1Name = "eff1";
 		eff2Name = "eff2";
-		// eff3Name equals eff2Name, so eff3go is looked up by the same name as eff2go each frame.
+		// eff3Name starts as eff2Name; it takes the light's name once a light is made.
 		eff3Name = "eff2";
 		EffCtl = false;
 		EffCtlNum = 0;
@@ -239,6 +239,10 @@ public class EffectsTest : MonoBehaviour {
 			{
 				eff2 = eff2go.GetComponent<ParticleSystem>() ;
 				eff2Name = eff2go.gameObject.name;
+			}
+			if(eff3go != null)
+			{
+				eff3Name = eff3go.gameObject.name;
 			}
 		}
 		if (GUI.Button (new Rect (Screen.width  -260 , Screen.height -70, 120, 60), "Next Frame" )) {

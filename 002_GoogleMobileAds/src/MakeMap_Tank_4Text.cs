@@ -1085,9 +1085,10 @@ public class MakeMap_Tank_4Text : MonoBehaviour {
 			Mesh mesh = new Mesh ();
 			mesh.CombineMeshes (combineObj);
 
-			// The old mesh is cleared before the new one is assigned, so nothing from an earlier
-			// map stays visible.
+			// The old mesh is cleared and destroyed before the new one is assigned, so nothing
+			// from an earlier map stays visible or in memory.
 			map.GetComponent<MeshFilter> ().mesh.Clear();
+			Destroy (map.GetComponent<MeshFilter> ().mesh);
 			map.GetComponent<MeshFilter> ().mesh = mesh;
 
 			map.active = true;

@@ -893,9 +893,9 @@ public class PartGame : MonoBehaviour
 			} else {
 				g_Count1 ++;
 
-				// The name "start" is lower case while the animation started above is "Start".
+				// The buttons wait for the "Start" animation begun above to end.
 				// adDisplayed only makes sure the buttons are shown once.
-				if (g_Count1 >= 100 && !go9_1.GetComponent<Animation> ().IsPlaying("start")  && !adDisplayed ) {
+				if (g_Count1 >= 100 && !go9_1.GetComponent<Animation> ().IsPlaying("Start")  && !adDisplayed ) {
 					SetButton (1, 1);
 					SetButton (3, 2);
 					adDisplayed = true;

@@ -203,11 +203,11 @@ public class PartMissionSelect : MonoBehaviour{
 				}
 				else if( debug_num2 == 5 )
 				{
-					// This runs after five gestures of the second kind. It sets each stage below
+					// This runs after five gestures of the second kind. It sets each stage up to
 					// the stored stage count to 11, meaning both the tens digit and the ones digit
 					// are marked cleared. The scene then reloads itself so the new values are
 					// drawn.
-					for(int loop=1;loop<GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum, 0];loop++)
+					for(int loop=1;loop<=GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum, 0];loop++)
 					{
 						GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum, loop] = 11;
 						string key1 = string.Empty + (GDATA.g_Data.m_MissionNum/10) + string.Empty + (GDATA.g_Data.m_MissionNum%10) + "_" + (loop/10) + string.Empty + (loop%10);
@@ -451,13 +451,14 @@ public class PartMissionSelect : MonoBehaviour{
 		
 		//引数で指定したIDのタッチが存在しない時は
 		//タッチした場所にオブジェクトが無いものとして扱う
-		if (Input.touchCount == 0)
+		// Without a touch, a pressed mouse button stands for it, as on a PC.
+		if (Input.touchCount == 0 && !Input.GetMouseButton(0))
 		{
 			return string.Empty;
 		}
 
 		//引数で指定したIDのタッチをゲーム内の座標に変換するRayを発射
-		Ray ray = g_Camera.GetComponent<Camera>().ScreenPointToRay(Input.GetTouch(id).position);
+		Ray ray = g_Camera.GetComponent<Camera>().ScreenPointToRay(Input.touchCount == 0 ? Input.mousePosition : (Vector3)Input.GetTouch(id).position);
 		RaycastHit hit;
 		//Rayを発射して当たったオブジェクトがあったらオブジェクト名を返す
 		if (Physics.Raycast(ray, out hit))

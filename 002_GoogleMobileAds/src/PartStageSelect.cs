@@ -930,6 +930,8 @@ public class PartStageSelect : MonoBehaviour {
                                         // the pager comes to rest; arrows use 10. A value of -1
                                         // means no rebuild is pending.
                                         g_StageChangeTime = 30;
+                                        // A drag on the centre card is never a side-card tap.
+                                        g_InfoTouchCount = 0;
                                     }
                                 }else if(hit.transform.gameObject.name == "C1_StageInfo_1") {
                                     if(g_Stage_SSt == SLIDE_ST.SST_WAIT || g_Stage_SSt == SLIDE_ST.SST_SLIDE2) {

@@ -22,15 +22,14 @@ public class QMPReader : MonoBehaviour
 			//マップの大きさ（横）の読み出し
 			fr.Seek(0 , SeekOrigin.Begin);
 			byte dat_Byte = br.ReadByte();
-			dat_Byte += br.ReadByte();
-			int map_sx = dat_Byte;
+			// Sizes are 16-bit, low byte first.
+			int map_sx = dat_Byte + (br.ReadByte() << 8);
 			Debug.Log("map_sx = " + map_sx);
 
 			//マップの大きさ（縦）の読み出し
 			fr.Seek(2 , SeekOrigin.Begin);
 			dat_Byte = br.ReadByte();
-			dat_Byte += br.ReadByte();
-			int map_sy = dat_Byte;
+			int map_sy = dat_Byte + (br.ReadByte() << 8);
 			Debug.Log("map_sy = " + map_sy);
 
 			//マップのレイヤ数の読み出し
@@ -67,10 +66,10 @@ public class QMPReader : MonoBehaviour
 				{
 					for(int sx = 0; sx < map_sx; sx++)
 					{
-						dat_Byte = br.ReadByte();
-						// Chip mode 1 reads two bytes per cell.
-						if(chp_mode == 1) dat_Byte += br.ReadByte();
-						mapData[ 4 + map_sx * map_sy * lc + map_sx * sy + sx ] = dat_Byte;
+						int chip = br.ReadByte();
+						// Chip mode 1 reads two bytes per cell, a 16-bit number, low byte first.
+						if(chp_mode == 1) chip += br.ReadByte() << 8;
+						mapData[ 4 + map_sx * map_sy * lc + map_sx * sy + sx ] = chip;
 					}
 				}
 			}

@@ -118,8 +118,8 @@ public class ScreenShot_1 : MonoBehaviour {
 
 
 
-		// Names use second precision, so two captures in the same second write to the same path.
-		string filePath = SaveDataFolder + "SS__" + System.DateTime.Now.ToString("yyyy_MM_dd__HH_mm_ss") + ".png";
+		// Names go down to the millisecond, so captures in the same second keep their own paths.
+		string filePath = SaveDataFolder + "SS__" + System.DateTime.Now.ToString("yyyy_MM_dd__HH_mm_ss_fff") + ".png";
 
 		print("Capture = " + filePath );
 

@@ -87,9 +87,8 @@ public class ShowInformation : MonoBehaviour {
 			// Refreshes the readout about once per accumulated second.
 			if( time3 >= 1 ){
 				
-				// Multiplies the count by the elapsed time instead of dividing, which equals
-				// frames per second only while the window is close to one second.
-				fps = fCount * (time3);
+				// Frames counted over the elapsed time give frames per second.
+				fps = fCount / (time3);
 				
 				time2 = time1;
 				

@@ -56,9 +56,9 @@ public class SoundTest : MonoBehaviour {
 			BGM_A.GetComponent<AudioSource>().Stop();
 			
 
-			// Delay is the remaining samples scaled by 44100 / frequency, which is integer
-			// division, so it is 1 at 44100 Hz and 0 above that rate.
-			BGM_A.GetComponent<AudioSource>().Play( (ulong)( (cSample - BGM_B.GetComponent<AudioSource>().timeSamples)*(44100/sFrequency) )  );
+			// Delay is the remaining samples scaled by 44100 / frequency, the rate that Play's
+			// delay counts in: 1 at 44100 Hz and 0.91875 at 48000 Hz.
+			BGM_A.GetComponent<AudioSource>().Play( (ulong)( (cSample - BGM_B.GetComponent<AudioSource>().timeSamples)*(44100f/sFrequency) )  );
 
 			// Seeks past the opening TopSkip samples on each restart.
 			BGM_A.GetComponent<AudioSource>().timeSamples = TopSkip;
@@ -77,7 +77,7 @@ public class SoundTest : MonoBehaviour {
 			BGM_B.GetComponent<AudioSource>().Stop();
 			
 			
-			BGM_B.GetComponent<AudioSource>().Play( (ulong)( (cSample - BGM_A.GetComponent<AudioSource>().timeSamples)*(44100/sFrequency) ) );
+			BGM_B.GetComponent<AudioSource>().Play( (ulong)( (cSample - BGM_A.GetComponent<AudioSource>().timeSamples)*(44100f/sFrequency) ) );
 
 			BGM_B.GetComponent<AudioSource>().timeSamples = TopSkip;
 

@@ -41,7 +41,8 @@ public class TR1_UI_Test_1 : MonoBehaviour {
 	void Update () {
 
 
-		if( Input.touchCount >= 1 || Input.GetMouseButtonDown(0) ){
+		// A touch counts in the frame it begins, as the mouse does when its button goes down.
+		if( (Input.touchCount >= 1 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0) ){
 
 			Vector3 vec = Vector3.zero;
 

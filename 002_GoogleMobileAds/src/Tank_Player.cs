@@ -235,8 +235,8 @@ public class Tank_Player : Obj_Base {
                         m_ChargeEffect.transform.localPosition = new Vector3(0, 13.5f, 90);
                         m_ChargeLight.transform.localPosition = new Vector3(0, 13.5f, 60);
                         // Add local rotation
-                        m_ChargeEffect.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                        m_ChargeLight.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                        m_ChargeEffect.transform.localRotation = Quaternion.identity;
+                        m_ChargeLight.transform.localRotation = Quaternion.identity;
                     }
                     //チャージが100％以下の時
                     if (GDATA.g_Data.m_Charge < GDATA.g_Data.CHARGE_MAX) {

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: reads a blank placeholder prefab from the Resources folder. Each
 // line names an object of the prefab by its path below the root ("." for the root itself), then,
 // after a colon, the components it carries: "ST1_tankP_Z_2: MeshRenderer, BoxCollider". An
-// AudioSource gets a blank clip and a MeshFilter a blank mesh, named after their object.
+// AudioSource and an Animation get a blank clip and a MeshFilter a blank mesh, named after their
+// object.
 using System;
 using System.IO;
 using System.Linq;
@@ -37,6 +38,7 @@ namespace UnityEngine
                         Component c = t.gameObject.AddComponent(TypeNamed(type));
                         if (c is AudioSource audio) audio.clip = new AudioClip { name = t.name };
                         if (c is MeshFilter mf) mf.sharedMesh = new Mesh { name = t.name };
+                        if (c is Animation anim) anim.clip = new AnimationClip { name = t.name };
                     }
             }
             return root;

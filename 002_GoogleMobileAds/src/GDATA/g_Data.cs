@@ -168,6 +168,7 @@ public class g_Data : MonoBehaviour
 			int x=0,y=0;
 			char c;
 			StreamReader sr=new StreamReader(fi.OpenRead());
+			try{
 			while(sr.Peek()!=-1){
 				c=(char)sr.Read();		
 				if(c=='\n'){
@@ -178,7 +179,9 @@ public class g_Data : MonoBehaviour
 					x++;
 				}
 			}
+			}finally{
 			sr.Close();
+			}
 		}
 
 	}

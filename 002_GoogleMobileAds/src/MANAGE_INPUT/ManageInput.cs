@@ -337,15 +337,14 @@ namespace MANAGE_INPUT{
 			return false;
 		}
 		
-		public static bool GetInputPosition(Vector2 position)
+		public static bool GetInputPosition(out Vector2 position)
 		{
-			return GetInputPosition(position, 0);
+			return GetInputPosition(out position, 0);
 		}
 		
-		public static bool GetInputPosition(Vector2 position, int index)
+		public static bool GetInputPosition(out Vector2 position, int index)
 		{
-			// position is passed by value, so these writes never reach the caller; only the return
-			// value carries information.
+			// The position reaches the caller; it is -30000 on both axes when there is no input.
 			position.x = position.y = -30000.0f;
 			if(Input.touchCount >= 1 || Input.GetMouseButtonDown(index))
 			{

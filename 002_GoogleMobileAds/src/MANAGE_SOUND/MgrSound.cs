@@ -39,8 +39,15 @@ namespace MANAGE_SOUND{
             BGM_B = GameObject.Find(bgm_name + "_1");
             if (BGM_A == null) print("Init : A = Null!");
             if (BGM_B == null) print("Init : B = Null!");
+            // A name whose copies are missing is not kept, so a later call can start it.
+            if (BGM_A == null || BGM_B == null) { BGM_Name = string.Empty; return; }
             TopSkip = topskip;
             Delay = delay;
+            // Full volume and no fade, as after PlayBgm, so an earlier fade-out does not carry over.
+            BGM_A.GetComponent<AudioSource>().volume = 1;
+            BGM_B.GetComponent<AudioSource>().volume = 1;
+            m_Volume = 1;
+            m_Fade = 0;
 
             cSample = BGM_A.GetComponent<AudioSource>().clip.samples;
             // cSample is the clip length minus the tail delay, used as the loop end when
@@ -67,16 +74,16 @@ namespace MANAGE_SOUND{
                     if (BGM_B.GetComponent<AudioSource>().timeSamples >= Delay + sFrequency * 2 + TopSkip && playBGM == 0)
                     {
                         BGM_A.GetComponent<AudioSource>().Stop();
-                        // The delay is scaled as if to 44100 Hz; integer division makes the factor
-                        // 1 for 44100 Hz clips and 2 for 22050 Hz ones.
-                        BGM_A.GetComponent<AudioSource>().Play((ulong)((cSample - BGM_B.GetComponent<AudioSource>().timeSamples) * (44100 / sFrequency)));
+                        // The delay counts samples at 44100 Hz, so the clip's samples are scaled by
+                        // 44100 / frequency: 1 for 44100 Hz clips, 2 for 22050 Hz, 0.91875 for 48000 Hz.
+                        BGM_A.GetComponent<AudioSource>().Play((ulong)((cSample - BGM_B.GetComponent<AudioSource>().timeSamples) * (44100f / sFrequency)));
                         BGM_A.GetComponent<AudioSource>().timeSamples = TopSkip;
                         playBGM = 1;
                     }
                     if (BGM_A.GetComponent<AudioSource>().timeSamples >= Delay + sFrequency * 2 + TopSkip && playBGM == 1)
                     {
                         BGM_B.GetComponent<AudioSource>().Stop();
-                        BGM_B.GetComponent<AudioSource>().Play((ulong)((cSample - BGM_A.GetComponent<AudioSource>().timeSamples) * (44100 / sFrequency)));
+                        BGM_B.GetComponent<AudioSource>().Play((ulong)((cSample - BGM_A.GetComponent<AudioSource>().timeSamples) * (44100f / sFrequency)));
                         BGM_B.GetComponent<AudioSource>().timeSamples = TopSkip;
                         playBGM = 0;
                     }
@@ -120,9 +127,8 @@ namespace MANAGE_SOUND{
             BGM_Name = bgm_name;
             BGM_A = GameObject.Find(bgm_name + "_0");
             BGM_B = GameObject.Find(bgm_name + "_1");
-            // PlayBgm skips a name whose copies are missing; Init carries on and fails on a
-            // missing A copy.
-            if (BGM_A == null || BGM_B == null) return;
+            // PlayBgm skips a name whose copies are missing, and forgets it as Init does.
+            if (BGM_A == null || BGM_B == null) { BGM_Name = string.Empty; return; }
             TopSkip = topskip;
             Delay = delay;
             BGM_A.GetComponent<AudioSource>().volume = 1;

@@ -368,7 +368,8 @@ namespace TANK_ENEMY{
                 // FindChild returns null if no child has this name. DrawLifeGauge later scales
                 // this child without checking it.
                 m_LifeGaugeChild = m_LifeGauge.transform.FindChild("ST1_TankLife_1");
-                m_LifeGauge.SetActiveRecursively(false);
+                // Only the root is hidden, so DrawLifeGauge's SetActive(true) shows the bar too.
+                m_LifeGauge.SetActive(false);
                 m_LifegaugeCount = 0;
             }
             m_DamageCount = 0;
@@ -846,7 +847,7 @@ namespace TANK_ENEMY{
                 if (hKyori2 > hKyori) continue;
 
                 //プレイヤー弾との差
-                hRot = hRot2 - (int)m_Rot;
+                hRot = (hRot2 - (int)m_Rot + 360) % 360;
 
                 //弾が逃げる方向にある
                 if ((45 < hRot && hRot < 135) || (225 < hRot && hRot < 315))
