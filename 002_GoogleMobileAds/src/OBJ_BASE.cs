@@ -35,7 +35,7 @@ public class Obj_Base : MonoBehaviour {
 	/// </summary>
 	public void Damage( short dmg ) {
 		// In muteki mode, only the player object is protected from damage.
-		if ( GDATA.g_Data.m_MutekiMode == true && ( (GameObject)this.m_Model == GDATA.g_Data.m_Player.m_Model ) )	return;
+		if ( GDATA.g_Data.m_MutekiMode == true && ( this.m_Model == GDATA.g_Data.m_Player.m_Model ) )	return;
 		// Restarts the damage counter on every hit taken.
 		m_DamageCount	= GDATA.g_Data.DAMAGE_COUNT;							// ダメージカウント
 		m_Life -= dmg;																// ダメージ分体力を減らす

@@ -33,7 +33,7 @@ public class ShowOtherApplications : MonoBehaviour {
 		// Only a single touch that begins this frame counts.
 		if( Input.touchCount == 1 && Input.touches[0].phase == TouchPhase.Began )
 		{
-			Ray			ray = cam.GetComponent<Camera>().ScreenPointToRay((Vector3)Input.GetTouch(0).position);
+			Ray			ray = cam.GetComponent<Camera>().ScreenPointToRay(Input.GetTouch(0).position);
 			RaycastHit	hit;
 			if(GetComponent<Collider>().Raycast (ray, out hit, 999.0f))
 			{

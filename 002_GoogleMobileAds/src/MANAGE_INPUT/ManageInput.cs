@@ -216,8 +216,8 @@ namespace MANAGE_INPUT{
 						GDATA.g_Data.m_MoveRot=-1;
 					}
 					//	移動バーの移動
-					m_PadHead.transform.localPosition=new Vector3(-120f+Mathf.Sin(GDATA.g_Data.m_MoveRot*3.1415927f/180)*-dist,
-					                                              -512f+Mathf.Cos(GDATA.g_Data.m_MoveRot*3.1415927f/180)*dist,2);
+					m_PadHead.transform.localPosition=new Vector3(-120f+Mathf.Sin(GDATA.g_Data.m_MoveRot*Mathf.PI/180)*-dist,
+					                                              -512f+Mathf.Cos(GDATA.g_Data.m_MoveRot*Mathf.PI/180)*dist,2);
 				}
 			}
 

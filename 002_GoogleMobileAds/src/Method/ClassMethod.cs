@@ -338,9 +338,9 @@ namespace Method
 			lz = p2.y - p1.y;
 
 			// Equal scaling of both arguments leaves the angle unchanged.
-			lx = Mathf.Atan2( ( lx * 3.14159265f / 180 ) , ( lz * 3.14159265f  / 180 ) );
+			lx = Mathf.Atan2( ( lx * Mathf.PI / 180 ) , ( lz * Mathf.PI  / 180 ) );
 
-			val = (int)( lx * 180 / 3.14159265f );
+			val = (int)( lx * 180 / Mathf.PI );
                    	val -= 180;
                    	val += 360;
                    	val %= 360;
@@ -365,9 +365,9 @@ namespace Method
 			lx = p1.x - p2.x;
 			lz = p1.z - p2.z;
 
-			lx = Mathf.Atan2( ( lx * 3.14159265f / 180 ) , ( lz * 3.14159265f  / 180 ) );
+			lx = Mathf.Atan2( ( lx * Mathf.PI / 180 ) , ( lz * Mathf.PI  / 180 ) );
 
-			val = (int)( lx * 180 / 3.14159265f );
+			val = (int)( lx * 180 / Mathf.PI );
                    	val -= 180;
                    	val += 360;
                    	val %= 360;

@@ -88,7 +88,7 @@ namespace TANK_ENEMY{
             // a ones digit of 0 or of 4 to 9 leaves the search range, attack time and action time
             // at zero, and leaves the speed at 4.
             lv = lv % 10;
-            m_Level = (short)lv;
+            m_Level = lv;
 
             // This switch picks the model and base life by bullet type. BT_BOMB2 has no case here.
             // With BT_BOMB2, m_Model stays unset and the later uses of m_Model would fail.
@@ -1097,9 +1097,9 @@ namespace TANK_ENEMY{
                     m_Mv.x = Mathf.Sin(m_Rot * Mathf.PI / 180) * m_Speed;
                     m_Mv.z = Mathf.Cos(m_Rot * Mathf.PI / 180) * m_Speed;
 
-                    // This tests the raw value 0 of m_Dir. Whichever member has that value turns
-                    // one way, and every other direction, straight included, turns the other way.
-                    if ((int)m_Dir == 0)
+                    // DIR_LEFT turns one way, and every other direction, straight included, turns
+                    // the other way.
+                    if (m_Dir == DIR_TYPE.DIR_LEFT)
                     {
                         m_Rot -= 3;
                     }
@@ -1322,7 +1322,7 @@ namespace TANK_ENEMY{
                                 //攻撃演出開始
                                 m_St = 0;
                                 m_AttackTimer = 0;
-                                m_Count = (short)Random.Range(30, 60);
+                                m_Count = Random.Range(30, 60);
                                 // The method returns early, so the tank neither moves nor checks
                                 // for collisions on the frame it starts an attack.
                                 return;
@@ -1446,7 +1446,7 @@ namespace TANK_ENEMY{
                     m_Mv.x = Mathf.Sin(m_Rot * Mathf.PI / 180) * m_Speed;
                     m_Mv.z = Mathf.Cos(m_Rot * Mathf.PI / 180) * m_Speed;
 
-                    if ((int)m_Dir == 0)
+                    if (m_Dir == DIR_TYPE.DIR_LEFT)
                     {
                         m_Rot = Method.ClassMethod.Rotate(m_Rot - 1);
                     }
@@ -1478,7 +1478,7 @@ namespace TANK_ENEMY{
                             {
                                 if (m_AvoidCount == 0)
                                 {
-                                    if ((int)m_Dir == 0)
+                                    if (m_Dir == DIR_TYPE.DIR_LEFT)
                                     {
                                         m_Rot = Method.ClassMethod.Rotate(m_Rot - 1);
                                     }
@@ -1509,7 +1509,7 @@ namespace TANK_ENEMY{
                         case 1:
                             // Unlike the normal behaviour, this turns every frame in this state,
                             // even during a dodge, and straight also turns.
-                            if ((int)m_Dir == 0)
+                            if (m_Dir == DIR_TYPE.DIR_LEFT)
                             {
                                 m_Rot = Method.ClassMethod.Rotate(m_Rot - 1);
                             }
@@ -1633,7 +1633,7 @@ namespace TANK_ENEMY{
                                 //攻撃演出開始
                                 m_St = 0;
                                 m_AttackTimer = 0;
-                                m_Count = (short)Random.Range(30,60);
+                                m_Count = Random.Range(30,60);
                                 return;
                             }
                         }
