@@ -82,7 +82,6 @@ public class PartStageSelect : MonoBehaviour {
     private GameObject[] g_Text = new GameObject[2];
     private int g_InfoTouchCount;
 
-    private static Dictionary<string, int> ar = null;
 
 
     //初期化
@@ -125,7 +124,7 @@ public class PartStageSelect : MonoBehaviour {
         //----------------------
         //設置した物を破棄
         //----------------------
-        string text = "MapData_Text/";
+        string mapPath = "MapData_Text/";
         // The tanks, players and goals from the previous preview are removed. Only the first
         // g_ObjNum slots are in use.
         for (int i = 0; i < g_ObjNum; i++) {
@@ -139,16 +138,16 @@ public class PartStageSelect : MonoBehaviour {
         //マップの読み込み
         //----------------------
         if (GDATA.g_Data.m_MissionNum <= 9) {
-            text += "0";
+            mapPath += "0";
         }
-        text += GDATA.g_Data.m_MissionNum;
-        text += "_";
+        mapPath += GDATA.g_Data.m_MissionNum;
+        mapPath += "_";
         if (num <= 9) {
-            text += "0";
+            mapPath += "0";
         }
-        text += num;
+        mapPath += num;
 
-        UnityEngine.Object MapText = Resources.Load (text);
+        UnityEngine.Object MapText = Resources.Load (mapPath);
         if (MapText != null) {
             //----------------------
             //5階建て分のデータを取得
@@ -344,7 +343,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_A_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_A_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_ObjNum++;
                                 
                                 break;
@@ -357,7 +356,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_C_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_C_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_ObjNum++;
                                 break;
                             case "63":case "69":case "75":
@@ -369,7 +368,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_D_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_D_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_ObjNum++;
                                 break;
                             case "64":case "70":case "76":
@@ -381,7 +380,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_E_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_E_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_ObjNum++;
                                 break;
                             case "65":case "71":case "77":
@@ -393,7 +392,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_B_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_B_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_ObjNum++;
                                 break;
                             case "66":case "72":case "78":
@@ -405,7 +404,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_F_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_F_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_ObjNum++;
                                 break;
                             //-----------------
@@ -420,7 +419,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_A_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_A_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 // Small tank codes reuse the regular tank model at a scale of 2.
                                 g_Object[g_ObjNum].transform.localScale = new Vector3(2,2,2);
                                 g_ObjNum++;
@@ -434,7 +433,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_C_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_C_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_Object[g_ObjNum].transform.localScale = new Vector3(2,2,2);
                                 g_ObjNum++;
                                 break;
@@ -447,7 +446,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_D_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_D_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_Object[g_ObjNum].transform.localScale = new Vector3(2,2,2);
                                 g_ObjNum++;
                                 break;
@@ -460,7 +459,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_E_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_E_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_Object[g_ObjNum].transform.localScale = new Vector3(2,2,2);
                                 g_ObjNum++;
                                 break;
@@ -473,7 +472,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_B_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_B_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_Object[g_ObjNum].transform.localScale = new Vector3(2,2,2);
                                 g_ObjNum++;
                                 break;
@@ -486,7 +485,7 @@ public class PartStageSelect : MonoBehaviour {
                                 cnum++;
                                 
                                 //タンク
-                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_F_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity) as GameObject;
+                                g_Object[g_ObjNum] = (GameObject) Instantiate(Resources.Load("ST1_tankE_F_1"), new Vector3(0.0f+l*GRIDSIZE,0,j*GRIDSIZE*-1), Quaternion.identity);
                                 g_Object[g_ObjNum].transform.localScale = new Vector3(2,2,2);
                                 g_ObjNum++;
                                 break;
@@ -646,9 +645,9 @@ public class PartStageSelect : MonoBehaviour {
         // If the map is wider relative to its depth than the screen, height and distance are both
         // scaled up by the ratio, so the full width fits.
         if (mapratio > ratio) {
-            float debug = mapratio/ratio;
-            ret.y = ret.y * debug;
-            ret.z = ret.z * debug;
+            float scale = mapratio/ratio;
+            ret.y = ret.y * scale;
+            ret.z = ret.z * scale;
         }
 
         // Moves the camera back by the map's half-depth plus part of the padding, so it centres on
@@ -700,7 +699,7 @@ public class PartStageSelect : MonoBehaviour {
                 g_StageMax = ClassMethod.Max(g_StageMax,20);break;
         }
 
-        GDATA.g_Data.m_Stage=(short)ClassMethod.Max(GDATA.g_Data.m_Stage,g_StageMax);
+        GDATA.g_Data.m_Stage=ClassMethod.Max(GDATA.g_Data.m_Stage,g_StageMax);
 
         //----------------------
         //数字の準備をしとく
@@ -1238,7 +1237,7 @@ public class PartStageSelect : MonoBehaviour {
         // The current stage is derived from the scroll position, one page per 288 units. Position
         // 600 gives 600/288 + 1 = stage 3. The five cards are redrawn only when that page changes.
         if(g_Stage_Pos/288+1 != GDATA.g_Data.m_Stage) {
-            GDATA.g_Data.m_Stage = (short)(g_Stage_Pos/288+1);
+            GDATA.g_Data.m_Stage = g_Stage_Pos/288+1;
             DrawStageInfo(0,(short)(GDATA.g_Data.m_Stage-2));
             DrawStageInfo(1,(short)(GDATA.g_Data.m_Stage-1));
             DrawStageInfo(2,(short)GDATA.g_Data.m_Stage);
