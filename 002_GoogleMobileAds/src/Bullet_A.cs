@@ -228,7 +228,7 @@ public class Bullet_A : Obj_Base {
 
 			GameObject obj = (GameObject)Instantiate(Resources.Load("Prefabs/ST1_Eff_E_1_prefab"),EFF_POS, Quaternion.identity);
 			Instantiate(Resources.Load("Prefabs/ST1_Eff_E_1_Pointlight"), EFF_POS, Quaternion.identity);	//ポイントライトも生成
-			// Effect size follows the model scale, capped at 1 so charged shots do not enlarge it.
+			// Effect size follows the model scale, but at least 1, so a charged shot enlarges it.
 			obj.GetComponent<ParticleSystem>().startSize *= Method.ClassMethod.Min(m_Model.transform.localScale.x,1.0f);
 			Destroy ();
 			

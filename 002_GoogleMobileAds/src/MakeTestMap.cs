@@ -71,15 +71,15 @@ public class MakeTestMap : MonoBehaviour {
 			GameObject[]	ListA = new GameObject[10000];
 			int ListACount = 0;
 			int Distance = 100;
-			int kosuu_y = 38;
-			int kosuu_x  = 24;
+			int kosuu_x = 38;
+			int kosuu_y  = 24;
 			for(i= 0;i < z_kosuu;i++){
-				for(k = 0; k < kosuu_x; k++){
-					for(j = 0; j <kosuu_y;j++){
+				for(k = 0; k < kosuu_y; k++){
+					for(j = 0; j <kosuu_x;j++){
 					//このforの#番目はどんな感じで座標が１００おきになって一辺が分かれてそうな構成になるかを示しています。
 					//そしてこのforは今書いている処理の性質上１つのmapdataファイル毎に38 x 21枚でなるマップ分示されているセルを
 					//見ていくようにしているのでforは基本１つのテキストファイルが38x21最大２組に対してループしています
-						switch (textdata[4 + (kosuu_y * kosuu_x * i) + ( kosuu_y * k) + j]) {        
+						switch (textdata[4 + (kosuu_x * kosuu_y * i) + ( kosuu_x * k) + j]) {        
 							case "0":
 							//何もしない
 							break;      

@@ -827,10 +827,10 @@ public class PartGame : MonoBehaviour
 					GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage] = GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage]|1;
 				}
 				
-				int i1 = GDATA.g_Data.m_Stage;
+				int stage = GDATA.g_Data.m_Stage;
 				// The key is two digit mission, underscore, two digit stage; mission 1 stage 7
 				// gives "01_07".
-				string keyName = ""+GDATA.g_Data.m_MissionNum/10 + ""+GDATA.g_Data.m_MissionNum%10 + "_" + i1/10 + ""+i1%10;
+				string keyName = ""+GDATA.g_Data.m_MissionNum/10 + ""+GDATA.g_Data.m_MissionNum%10 + "_" + stage/10 + ""+stage%10;
 				MANAGE_SAVE.ManageSave.Save(keyName, GDATA.g_Data.ClearData[GDATA.g_Data.m_MissionNum,GDATA.g_Data.m_Stage]);
 			}
 			

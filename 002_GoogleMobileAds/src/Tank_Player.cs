@@ -336,27 +336,27 @@ public class Tank_Player : Obj_Base {
                 //（自機位置とデータの敵の位置のベクトル長） < （自機サイズ+敵の判定半径）
                 if (ClassMethod.GetRange(playerNextPos, GDATA.g_Data.m_Enemys[n].m_Pos) < m_Size + GDATA.g_Data.m_Enemys[n].m_CollideSize) {
                     ////自機から内の敵への方向ベクトル角度　を　ベクトルの角度に代入
-                    int vectorDistance = ClassMethod.GetRotXZ(m_Pos, GDATA.g_Data.m_Enemys[n].m_Pos);
+                    int vectorRot = ClassMethod.GetRotXZ(m_Pos, GDATA.g_Data.m_Enemys[n].m_Pos);
                     ////方向ベクトル角度 - 移動中の角度
-                    vectorDistance -= (int)m_Rot;
+                    vectorRot -= (int)m_Rot;
                     //方向ベクトル角度 - 移動中の角度 + 360
-                    vectorDistance += 360;
+                    vectorRot += 360;
                     //((方向ベクトル角度 - 移動中の角度 + 360) 360で割る)
-                    vectorDistance %= 360;
+                    vectorRot %= 360;
                     //方向ベクトル角度 - 移動中の角度 + 360）　＜　180　だったら
-                    if (vectorDistance < 180) {
+                    if (vectorRot < 180) {
                         //自機移動角度　+　270　を　３６０で割る　角度？
-                        vectorDistance = ((int)m_Rot + 270) % 360;
+                        vectorRot = ((int)m_Rot + 270) % 360;
                     }
                     //（方向ベクトル角度 - 移動中の角度 + 360）＞　１８０だったら
                     else {
                         //自機移動角度　+　90　を　３６０で割る　角度？
-                        vectorDistance = ((int)m_Rot + 90) % 360;
+                        vectorRot = ((int)m_Rot + 90) % 360;
                     }
                     //自機移動ベクトルX               = sin(移動中の角度)　×　2
-                    float playerNextMvX = Mathf.Sin(vectorDistance * Mathf.PI / 180.0f) * 2;
+                    float playerNextMvX = Mathf.Sin(vectorRot * Mathf.PI / 180.0f) * 2;
                     //自機移動ベクトルZ             = cos(移動中の角度)　×　2
-                    float playerNextMvZ = Mathf.Cos(vectorDistance * Mathf.PI / 180.0f) * 2;
+                    float playerNextMvZ = Mathf.Cos(vectorRot * Mathf.PI / 180.0f) * 2;
                     //自機位置 + 自機移動ベクトルX ，自機サイズ　がある座標に壁があったら
                     if (ClassMethod.CheckWallX(m_Pos, playerNextMvX, m_Size, false)) {
                         //自機位置 + 自機移動ベクトルXを補正した場所を自機位置に代入
