@@ -65,7 +65,7 @@ public class PartGame : MonoBehaviour
 	GameObject  g_DebugText;
 	string		g_NextPart;
 	int			g_Count1;
-	bool		adDisplayed;
+	bool		buttonsShown;
 	State		g_State;
 	int			DebugNum1;
 	int			DebugNum2;
@@ -141,7 +141,7 @@ public class PartGame : MonoBehaviour
 	}
 	
 	void Start () {
-		adDisplayed = false;
+		buttonsShown = false;
 
 		GDATA.g_Data.m_PlayerSpeed = 1;
 		g_FadeAlpha = 1.0f;
@@ -894,11 +894,11 @@ public class PartGame : MonoBehaviour
 				g_Count1 ++;
 
 				// The buttons wait for the "Start" animation begun above to end.
-				// adDisplayed only makes sure the buttons are shown once.
-				if (g_Count1 >= 100 && !go9_1.GetComponent<Animation> ().IsPlaying("Start")  && !adDisplayed ) {
+				// buttonsShown only makes sure the buttons are shown once.
+				if (g_Count1 >= 100 && !go9_1.GetComponent<Animation> ().IsPlaying("Start")  && !buttonsShown ) {
 					SetButton (1, 1);
 					SetButton (3, 2);
-					adDisplayed = true;
+					buttonsShown = true;
 				}
 				
 				//ゲームに戻る
