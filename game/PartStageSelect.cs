@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Method;
 
 public class PartStageSelect : MonoBehaviour {
@@ -81,7 +80,6 @@ public class PartStageSelect : MonoBehaviour {
 
     private GameObject[] g_Text = new GameObject[2];
     private int g_InfoTouchCount;
-
 
 
     //初期化
